@@ -1,0 +1,93 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AtouchDragMe : MonoBehaviour {
+
+	public Camera CurrentCamera;
+	public Plane CastedPlane;
+	public GameObject DraggableGameObject;
+	private Vector3 OffsetDistance = Vector3.zero;
+	private bool Dragging;
+	private Atouch DraggingTouch;
+	private int FingerId;
+	
+	/// <summary>
+	/// Falls back to the main camera and to this object when nothing is set in the inspector.
+	/// </summary>
+	public virtual void Awake () {
+		if (!CurrentCamera){
+			CurrentCamera = Camera.main;
+		}
+		if (!DraggableGameObject){
+			DraggableGameObject = this.gameObject;
+		}
+	}
+	
+	public virtual void Update () {
+		var IsDragging = true;
+		// Does nothing until AtouchGestures reports that its script exists.
+		if (!AtouchGestures.ScriptExists){
+			return;
+		}
+		if (!Dragging){
+			TryToStartDragMe();
+		} else if (Dragging == IsDragging){
+			DragMe();
+			// FingerId is used directly as an index into AtouchArray, so the drag relies on that
+			// array being indexed by finger id.
+			var TheTouch = AtouchInput.AtouchArray[FingerId];
+			if (TheTouch.Phase == TouchPhase.Ended){
+				StopDragMe();
+			}
+		}
+	}
+	
+	public void TryToStartDragMe(){
+		FingerId = AtouchGestures.TouchIdStartedOnCollider(GetComponent<Collider>());
+		if (FingerId != -1){
+			StartDragMe(FingerId);
+		}
+	}
+	
+	public virtual void StartDragMe(int FingerId){
+		// The drag plane is the world z = 0 plane, rebuilt on each start.
+		CastedPlane = new Plane(Vector3.forward,Vector3.zero);
+		SetOffset();
+		Dragging = true;
+	}
+	public virtual void StopDragMe(){
+		Dragging = false;
+	}
+	
+	/// <summary>
+	/// If the ray misses the plane (for example when parallel to it), this returns the world
+	/// origin.
+	/// </summary>
+	public virtual Vector3 ScreenPositionOnZeroZ(Vector3 ScreenPosition){
+		var CameraRay = CurrentCamera.ScreenPointToRay(ScreenPosition);
+		var TheDistance = default(float);
+		var PlanePosition = Vector3.zero;
+		
+		if (CastedPlane.Raycast(CameraRay, out TheDistance)){
+			PlanePosition = CameraRay.GetPoint(TheDistance);
+		}
+		
+		return PlanePosition;
+	}
+	
+	public void SetOffset(){
+		var TheTouch = AtouchInput.AtouchArray[FingerId];
+		var Pos = new Vector3(TheTouch.ThePosition.x,TheTouch.ThePosition.y,0);
+		// Offset between the object and the touch point on the plane, so the object keeps its grip
+		// point instead of snapping its centre to the finger.
+		OffsetDistance = DraggableGameObject.transform.position - ScreenPositionOnZeroZ(Pos);
+	}
+	
+	public void DragMe(){
+		var TheTouch = AtouchInput.AtouchArray[FingerId];
+		var Pos = new Vector3(TheTouch.ThePosition.x,TheTouch.ThePosition.y,0);
+		var SPOZ = ScreenPositionOnZeroZ(Pos);
+		DraggableGameObject.transform.position = SPOZ + OffsetDistance;
+	}
+	
+}

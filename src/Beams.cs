@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+		[Serializable()]
+		public class Beams : MonoBehaviour 
+		{
+			public bool InitOnAwake;
+			public bool InitOnStart;
+			public bool ExecuteOnInit;
+
+		    public Beams()
+			{
+				ExecuteOnInit = true;
+			}
+		    public virtual void Awake()
+		    {
+		        if (InitOnAwake)
+		            Init();
+		    }
+		    public virtual void Start()
+		    {
+		        if (InitOnStart)
+		            Init();
+		    }
+			public virtual void Init () 
+			{
+				if (ExecuteOnInit)
+					Execute();
+			}
+			public virtual void Execute () 
+			{
+				FillScreenRadial TheScaler  = this.GetComponent(typeof(FillScreenRadial)) as FillScreenRadial;
+				TheScaler.Init();
+
+				AnimateLocalscale_v2 TheAnimator  = this.GetComponent(typeof(AnimateLocalscale_v2)) as AnimateLocalscale_v2;
+				TheAnimator.Init();
+			}
+		}

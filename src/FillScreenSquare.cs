@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+using System.Linq;
+		[Serializable()]
+		public class FillScreenSquare : MonoBehaviour 
+		{
+		    public virtual void Start () 
+			{
+
+				var largerScreenDimension = Mathf.Max(Screen.height,Screen.width);
+
+				FillScreen TheFork  = this.GetComponent(typeof(FillScreen)) as FillScreen;
+				TheFork.TargetPointWidth = (int)largerScreenDimension;
+				TheFork.Init();
+			
+			}
+			
+		}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MouseTouch
+{
+	public int Id;
+
+	public Vector2 ThePosition;
+}

@@ -1,0 +1,120 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class opC_TM2_TextureSprite : MonoBehaviour
+{
+	public bool DoLog;
+
+	public bool InitOnAwake;
+
+	public bool InitOnStart;
+
+	public bool ExecuteOnInit;
+
+	private bool IsInitiated;
+
+	public Vector2 ImageSize;
+
+	public Vector2 TextureOrigin;
+
+	public Vector2 TextureSize;
+
+	public bool FillScreen;
+
+	public Vector2 Origin;
+
+	public bool ContinuouslyUpdate;
+
+	public opC_TM2_TextureSprite()
+	{
+		DoLog = true;
+		ExecuteOnInit = true;
+		ImageSize = new Vector2(1024f, 1024f);
+		TextureOrigin = new Vector2(0f, 0f);
+		TextureSize = new Vector2(16f, 16f);
+		Origin = new Vector2(0.5f, 0.5f);
+	}
+
+	public virtual void Log(string TheMessage)
+	{
+		if (DoLog)
+		{
+			Debug.Log(RuntimeServices.op_Addition("ScriptName : ", TheMessage));
+		}
+	}
+
+	public virtual void Awake()
+	{
+		Log("Awake");
+		if (InitOnAwake)
+		{
+			Init();
+		}
+	}
+
+	public virtual void Start()
+	{
+		Log("Start");
+		if (InitOnStart)
+		{
+			Init();
+		}
+	}
+
+	public virtual void Init()
+	{
+		Log("Init");
+		IsInitiated = true;
+		if (ExecuteOnInit)
+		{
+			Execute();
+		}
+	}
+
+	public virtual void Execute()
+	{
+		if (IsInitiated)
+		{
+			Log("Execute");
+			DrawTextureSprite();
+		}
+	}
+
+	public virtual void Update()
+	{
+		if (ContinuouslyUpdate)
+		{
+			Execute();
+		}
+	}
+
+	public virtual void DrawTextureSprite()
+	{
+		float num = global::opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
+		float num2 = ImageSize.y / num;
+		Vector2 val = new Vector2(0f, 0f);
+		val.x = TextureOrigin.x / ImageSize.x;
+		// The UV y offset is measured from the bottom, so the rect's top-based origin is flipped.
+		// For example, a 16 pixel tile at y 0 in 1024 gives (1024-0-16)/1024 = 0.984375.
+		val.y = (ImageSize.y - TextureOrigin.y - TextureSize.y) / ImageSize.y;
+		Vector2 val2 = Vector2.zero;
+		val2.x = TextureSize.x / ImageSize.x;
+		val2.y = TextureSize.y / ImageSize.y;
+		((Component)this).GetComponent<Renderer>().material.mainTextureScale = val2;
+		((Component)this).GetComponent<Renderer>().material.SetTextureOffset("_MainTex", val);
+		Vector3 val3 = default(Vector3);
+		// World size equals pixel size divided by pixels per unit. At 16 pixels per unit, 16/1024
+		// times 1024/16 gives 1 unit.
+		val3 = new Vector3(val2.x, val2.y, 1f) * num2;
+		base.transform.localScale = val3;
+		// Origin (0.5,0.5) centres the quad. Other values shift it by the fraction of its size,
+		// with y growing downward.
+		base.transform.localPosition = new Vector3(val3.x * Origin.x - val3.x * 0.5f, (0f - val3.y) * Origin.y + val3.y * 0.5f, 0f);
+	}
+
+	public virtual void Main()
+	{
+	}
+}
