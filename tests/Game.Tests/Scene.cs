@@ -1,0 +1,27 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The stand-in engine is one global player, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Loads a scene through the example's own code, on a screen of the given size.
+public static class Scene
+{
+	public static void Load(string name, int width = 1080, int height = 1920, int seed = 1)
+	{
+		Host.SetScreen(width, height);
+		Screen.dpi = 320;
+		UnityEngine.Random.InitState(seed);
+		Console.SetOut(TextWriter.Null);
+		Host.Load(name);
+	}
+
+	public static void Run(params string[] commands)
+	{
+		foreach (var command in commands) Host.Run(command);
+	}
+
+	public static GameObject Find(string name) => GameObject.Find(name);
+}
