@@ -58,13 +58,17 @@ namespace UnityEngine
 			var worldPosition = position;
 			var worldRotation = rotation;
 			var worldScale = lossyScale;
+			var rt = this as RectTransform;
+			Vector3 worldMin = default, worldMax = default;
+			if (rt != null) { var r = rt.rect; worldMin = TransformPoint(r.min); worldMax = TransformPoint(r.max); }
 			m_Parent?.m_Children.Remove(this);
 			m_Parent = newParent;
 			newParent?.m_Children.Add(this);
 			if (!worldPositionStays) return;
 			rotation = worldRotation;
-			position = worldPosition;
 			m_LocalScale = newParent == null ? worldScale : Divide(worldScale, newParent.lossyScale);
+			position = worldPosition;
+			rt?.KeepWorldRect(worldMin, worldMax);
 		}
 
 		internal void TakeOver(Transform old)
@@ -119,6 +123,18 @@ namespace UnityEngine
 		{
 			get { var a = AnchorReference + m_AnchoredPosition; return new Vector3(a.x, a.y, m_LocalPosition.z); }
 			set { m_AnchoredPosition = (Vector2)value - AnchorReference; m_LocalPosition.z = value.z; }
+		}
+
+		// A rect moved to another parent keeps its corners on the screen, as the scripts expect.
+		internal void KeepWorldRect(Vector3 worldMin, Vector3 worldMax)
+		{
+			var a = m_Parent == null ? worldMin : m_Parent.InverseTransformPoint(worldMin);
+			var b = m_Parent == null ? worldMax : m_Parent.InverseTransformPoint(worldMax);
+			if (m_LocalScale.x == 0 || m_LocalScale.y == 0) return;
+			var size = new Vector2((b.x - a.x) / m_LocalScale.x, (b.y - a.y) / m_LocalScale.y);
+			m_SizeDelta = size - Vector2.Scale(ParentRect.size, m_AnchorMax - m_AnchorMin);
+			var z = localPosition.z;
+			localPosition = new Vector3(a.x + (b.x - a.x) * m_Pivot.x, a.y + (b.y - a.y) * m_Pivot.y, z);
 		}
 
 		public Vector2 offsetMin
