@@ -147,6 +147,7 @@ namespace UnityEngine
 				float d = motion[axis];
 				if (d == 0) continue;
 				var start = new Bounds(self.center + moved, self.size);
+				int first = hits.Count;
 				foreach (var other in others)
 				{
 					var box = other.WorldBounds();
@@ -157,6 +158,8 @@ namespace UnityEngine
 					float room = d > 0 ? box.min[axis] - start.max[axis] : box.max[axis] - start.min[axis];
 					if (d > 0 ? room < -skin || room >= d : room > skin || room <= d) continue;
 					d = d > 0 ? Math.Max(0, room) : Math.Min(0, room);
+					// A nearer box stops the move first: the farther ones found before are not reached.
+					hits.RemoveRange(first, hits.Count - first);
 					var normal = Vector3.zero;
 					normal[axis] = motion[axis] > 0 ? -1 : 1;
 					hits.Add(new ControllerColliderHit { controller = this, collider = other, normal = normal,
