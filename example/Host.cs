@@ -74,6 +74,7 @@ public static class Host
 	{
 		if (!t.gameObject.activeSelf) return;
 		text.Append(new string(' ', depth * 2)).Append(t.name).Append(" pos=").Append(t.position).Append(" scale=").Append(t.localScale);
+		if (t.rotation != Quaternion.identity) text.Append(" rot=").Append(t.eulerAngles);
 		if (t is RectTransform rt) text.Append(" anchored=").Append(rt.anchoredPosition).Append(" size=").Append(rt.sizeDelta);
 		if (t.GetComponent<Text>() is Text label) text.Append(" text=\"").Append(label.text).Append('"');
 		if (t.GetComponent<CanvasGroup>() is CanvasGroup group) text.Append(" alpha=").Append(group.alpha.ToString("0.00", CultureInfo.InvariantCulture));
