@@ -49,15 +49,15 @@ public static class Host
 				Player.Frames(int.Parse(words[1]));
 				return null;
 			case "click":
-				Find(words[1]).GetComponent<Button>().onClick.Invoke();
+				Pointer(() => Find(string.Join(" ", words.Skip(1))).GetComponent<Button>().onClick.Invoke());
 				Player.Frame();
 				return null;
 			case "press":
-				foreach (var handler in Find(words[1]).GetComponents<IPointerDownHandler>()) handler.OnPointerDown(new PointerEventData(null));
+				foreach (var handler in Find(string.Join(" ", words.Skip(1))).GetComponents<IPointerDownHandler>()) Pointer(() => handler.OnPointerDown(new PointerEventData(null)));
 				Player.Frame();
 				return null;
 			case "release":
-				foreach (var handler in Find(words[1]).GetComponents<IPointerUpHandler>()) handler.OnPointerUp(new PointerEventData(null));
+				foreach (var handler in Find(string.Join(" ", words.Skip(1))).GetComponents<IPointerUpHandler>()) Pointer(() => handler.OnPointerUp(new PointerEventData(null)));
 				Player.Frame();
 				return null;
 			case "print":
@@ -68,7 +68,14 @@ public static class Host
 		throw new ArgumentException("unknown command " + words[0]);
 	}
 
-	static GameObject Find(string name) => GameObject.Find(string.Join(" ", name)) ?? throw new ArgumentException("no active object " + name);
+	// As Unity's event system does, a handler's exception is logged and the frame goes on.
+	static void Pointer(Action handler)
+	{
+		try { handler(); }
+		catch (Exception e) { Debug.LogException(e); }
+	}
+
+	static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
 
 	static void Print(Transform t, int depth, StringBuilder text)
 	{
