@@ -16,8 +16,12 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			var output = Host.Run(line);
-			if (output != null) Console.Write(output);
+			try
+			{
+				var output = Host.Run(line);
+				if (output != null) Console.Write(output);
+			}
+			catch (ArgumentException e) { Console.Error.WriteLine(e.Message); }
 		}
 		return 0;
 	}
