@@ -200,7 +200,7 @@ public class AtouchInput : MonoBehaviour
 			}
 			// A press is treated as the same touch only when it is within DoubleTapMaxDistance
 			// pixels of the stored position. Otherwise it starts fresh with timing reset.
-			if (num3 > -1 && !(num4 >= AtouchSettings.DoubleTapMaxDistance))
+			if (num3 > -1 && (val3.Phase != TouchPhase.Ended || !(num4 >= AtouchSettings.DoubleTapMaxDistance)))
 			{
 				val2.LastUpdateAtTime = val3.LastUpdateAtTime;
 				if (val3.ThePosition != val2.ThePosition)
@@ -289,10 +289,12 @@ public class AtouchInput : MonoBehaviour
 				}
 			}
 			UpdateAtouchArrayWithMouseTouches(array);
+			AtouchArray = System.Array.ConvertAll(System.Array.FindAll(MouseAtouchArray, t => t.IsActive),
+				t => new Atouch { FingerId = t.FingerId, ThePosition = t.ThePosition, DeltaPosition = t.DeltaPosition, DeltaTime = t.DeltaTime, TapCount = t.TapCount, Phase = t.Phase });
 			return;
 		}
-		// In touch mode AtouchArray is rebuilt every frame from Input.touches. In mouse mode only
-		// MouseAtouchArray is updated.
+		// In touch mode AtouchArray is rebuilt every frame from Input.touches. In mouse mode it
+		// gets a copy of each live record of MouseAtouchArray, so an Ended record shows on one frame.
 		num = Input.touchCount;
 		AtouchArray = new Atouch[num];
 		if (num == 0)
