@@ -63,16 +63,6 @@ using UnityEngine;
 		    public virtual void Update () 
 			{
 		
-				if (Input.GetMouseButtonDown(0) == true)
-				{
-					Vector2 worldPosition = Input.mousePosition;
-					if (vector2InsideRect(worldPosition,TapRect))
-					{
-						Debug.Log("Pressed");
-						InstantiateNextGameObject();
-					}
-				}
-
 				if (AtouchGestures.SingleTapInsideRect(TapRect))
 					InstantiateNextGameObject();
 				
