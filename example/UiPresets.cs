@@ -54,7 +54,46 @@ public static class UiPresets
 			ui.DoLog = false;
 			ui.UiElements = presets.ToArray();
 			ui.UiRetinaImages = images.ToArray();
+			ui.UiAnimations = Animations();
 		});
+	}
+
+	// What UiAnimationPresets adds under an element: SlideIn and FadeIn (it needs a CanvasGroup on
+	// the element) play on start; Close shrinks the element on the trigger "Close", then removes it.
+	static Preset[] Animations()
+	{
+		var slideIn = Animation("SlideIn");
+		Add<UiAnimatePosition>(slideIn, a =>
+		{
+			a.StartAnimationOnStart = a.SetAToPositionOnStart = a.AddAToBOnStart = a.DrawOnStart = true;
+			a.AddScreenSizeToB = new Vector2(0, -1);
+			a.AnimationFrames = 10;
+			a.TheTweenName = TweenName.EaseOutQuad;
+		});
+		var fadeIn = Animation("FadeIn");
+		Add<UiAnimateCanvasGroupAlpha>(fadeIn, a => { a.StartAnimationOnStart = a.HideUntilAnimation = true; a.AnimationFrames = 10; });
+		var close = Animation("Close");
+		Add<UiAnimateScale>(close, a => { a.TriggerIds = new[] { "Close" }; a.AnimateFromBToA = false; a.AnimationFrames = 8; });
+		Add<opC_H_InstantiateDestroy>(close, d => { d.TriggerIds = new[] { "Close" }; d.DelayFrames = 8; });
+		return new[] { AsPreset(slideIn), AsPreset(fadeIn), AsPreset(close) };
+	}
+
+	// An animation prefab: a stretched rect, which the UiAnimate scripts anchor at its centre on Start.
+	public static GameObject Animation(string name)
+	{
+		var go = Player.Prefab(name);
+		Stretch(go);
+		return go;
+	}
+
+	public static Preset AsPreset(GameObject prefab) => new Preset { TheName = prefab.name, ThePrefab = prefab };
+
+	// A view's RootInstantiateDelayPrefab: its delay buttons' objects come after so many fixed steps.
+	public static GameObject Delay(int frames)
+	{
+		var go = Player.Prefab("UiInstantiateDelay");
+		Add<UiInstantiateDelay>(go, d => d.DelayFrames = frames);
+		return go;
 	}
 
 	static RectTransform Rect(GameObject go, Vector2 anchorMin, Vector2 anchorMax, Vector2 size)
@@ -87,7 +126,7 @@ public static class UiPresets
 		return new Preset { TheName = name, ThePrefab = go };
 	}
 
-	static Preset Label(string name, int fontSize)
+	public static Preset Label(string name, int fontSize)
 	{
 		var go = Player.Prefab("ppSE_Ui" + name);
 		Stretch(go);
@@ -110,7 +149,7 @@ public static class UiPresets
 		return new Preset { TheName = name, ThePrefab = go };
 	}
 
-	static Preset ImageButton(string name)
+	public static Preset ImageButton(string name)
 	{
 		var go = Player.Prefab("ppSE_Ui" + name);
 		TopLeft(go, new Vector2(64, 64));
@@ -120,7 +159,7 @@ public static class UiPresets
 	}
 
 	// The 1x image is the one the layout picks (the last below RetinaAbove 2).
-	static RetinaImages RetinaSet(string name)
+	public static RetinaImages RetinaSet(string name)
 	{
 		RetinaImage Image(float above, float size)
 		{
