@@ -40,7 +40,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) => s_Up[button];
 		public static int touchCount => s_Touches.Length;
 		public static Touch[] touches => (Touch[])s_Touches.Clone();
-		public static Touch GetTouch(int index) => s_Touches[index];
 
 		// The host's side: pixels count from the bottom left; pressed and released last one frame.
 		public static void SetMousePosition(Vector3 position) => s_MousePosition = position;
@@ -87,16 +86,13 @@ namespace UnityEngine
 	{
 		static System.Random s_Random = new System.Random();
 		public static void InitState(int seed) => s_Random = new System.Random(seed);
-		// The upper bound is left out for ints and kept for floats, as in Unity.
+		// The upper bound is left out, as in Unity.
 		public static int Range(int min, int max) => max <= min ? min : s_Random.Next(min, max);
-		public static float Range(float min, float max) => min + (float)s_Random.NextDouble() * (max - min);
-		public static float value => (float)s_Random.NextDouble();
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message == null ? "Null" : message.ToString());
-		public static void LogWarning(object message) => Log(message);
 		public static void LogError(object message) => Console.Error.WriteLine(message);
 		public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
 	}

@@ -44,24 +44,17 @@ namespace UnityEngine
 		public GameObject gameObject => m_GameObject;
 		public Transform transform => m_GameObject.transform;
 		public override string name { get => m_GameObject.name; set => m_GameObject.name = value; }
-		public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
 
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
 		public Component GetComponent(string type) => m_GameObject.GetComponent(type);
 		public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
-		public Component[] GetComponentsInChildren(Type type) => m_GameObject.GetComponentsInChildren(type);
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-			=> m_GameObject.SendMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-			=> m_GameObject.BroadcastMessage(methodName, value, options);
 	}
 
 	public class Behaviour : Component
 	{
 		[SerializeField] private bool m_Enabled = true;
-		public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-		public bool isActiveAndEnabled => m_Enabled && m_GameObject.activeInHierarchy;
+		public bool enabled => m_Enabled;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -93,7 +86,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)m_Components[0];
-		public GameObject gameObject => this;
 		public bool activeSelf => m_Active;
 		public bool activeInHierarchy => m_Active && !m_Destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		// Prefabs are kept out of the scene: no messages, no frames, not found by Find.

@@ -10,13 +10,12 @@ namespace UnityEngine
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
-		public Transform transform => collider == null ? null : collider.transform;
 	}
 
 	public abstract class Collider : Component
 	{
 		[SerializeField] private bool m_Enabled = true;
-		public bool enabled { get => m_Enabled; set => m_Enabled = value; }
+		public bool enabled => m_Enabled;
 
 		// The collider's box in its own (rotated, scaled) space.
 		internal abstract void LocalBox(out Vector3 center, out Vector3 size);
@@ -71,8 +70,6 @@ namespace UnityEngine
 	{
 		[SerializeField] private Vector3 m_Center = Vector3.zero;
 		[SerializeField] private Vector3 m_Size = Vector3.one;
-		public Vector3 center { get => m_Center; set => m_Center = value; }
-		public Vector3 size { get => m_Size; set => m_Size = value; }
 		internal override void LocalBox(out Vector3 c, out Vector3 s) { c = m_Center; s = m_Size; }
 	}
 
@@ -112,8 +109,6 @@ namespace UnityEngine
 		public Vector3 normal { get; internal set; }
 		public Vector3 moveDirection { get; internal set; }
 		public float moveLength { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 
 	public class CharacterController : Collider
@@ -121,9 +116,6 @@ namespace UnityEngine
 		[SerializeField] private Vector3 m_Center = Vector3.zero;
 		[SerializeField] private float m_Radius = 0.5f;
 		[SerializeField] private float m_Height = 2f;
-		public Vector3 center { get => m_Center; set => m_Center = value; }
-		public float radius { get => m_Radius; set => m_Radius = value; }
-		public float height { get => m_Height; set => m_Height = value; }
 		public bool isGrounded { get; private set; }
 
 		internal override void LocalBox(out Vector3 c, out Vector3 s)
@@ -182,8 +174,6 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		[SerializeField] private float m_Mass = 1;
 		[SerializeField] private bool m_IsKinematic;
-		public float mass { get => m_Mass; set => m_Mass = value; }
-		public bool isKinematic { get => m_IsKinematic; set => m_IsKinematic = value; }
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{

@@ -11,10 +11,9 @@ namespace UnityEngine
 		[SerializeField] private float m_OrthographicSize = 5;
 		[SerializeField] private float m_FieldOfView = 60;
 		[SerializeField] private float m_NearClipPlane = 0.3f;
-		public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
+		public bool orthographic { set => m_Orthographic = value; }
 		public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
-		public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
-		public float nearClipPlane { get => m_NearClipPlane; set => m_NearClipPlane = value; }
+		public float fieldOfView => m_FieldOfView;
 		public float aspect => Screen.width / (float)Screen.height;
 
 		// The first enabled camera tagged "MainCamera".
@@ -46,10 +45,8 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		[SerializeField] private bool m_Enabled = true;
 		[SerializeField] private Material m_Material;
 		private bool m_Instanced;
-		public bool enabled { get => m_Enabled; set => m_Enabled = value; }
 		public Material sharedMaterial { get => m_Material; set { m_Material = value; m_Instanced = false; } }
 
 		// The renderer's own copy of its shared material, made on first use.
@@ -112,8 +109,8 @@ namespace UnityEngine
 		public Vector2 GetTextureOffset(string name) => m_Offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
 		public void SetTextureScale(string name, Vector2 value) => m_Scales[name] = value;
 		public Vector2 GetTextureScale(string name) => m_Scales.TryGetValue(name, out var v) ? v : Vector2.one;
-		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-		public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
+		public Texture mainTexture { set => SetTexture("_MainTex", value); }
+		public Vector2 mainTextureOffset => GetTextureOffset("_MainTex");
 		public Vector2 mainTextureScale { get => GetTextureScale("_MainTex"); set => SetTextureScale("_MainTex", value); }
 	}
 

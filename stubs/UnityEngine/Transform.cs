@@ -19,7 +19,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
 		public virtual Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
-		public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
 		public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
 		public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
 
@@ -35,9 +34,6 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
-		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
 
 		public Vector3 TransformPoint(Vector3 point)
 		{
@@ -52,7 +48,6 @@ namespace UnityEngine
 		static Vector3 Divide(Vector3 a, Vector3 b)
 			=> new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 
-		public void SetParent(Transform newParent) => SetParent(newParent, true);
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			var worldPosition = position;
@@ -89,11 +84,10 @@ namespace UnityEngine
 		[SerializeField] private Vector2 m_SizeDelta = new Vector2(100, 100);
 		[SerializeField] private Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 
-		public Vector2 anchorMin { get => m_AnchorMin; set => m_AnchorMin = value; }
-		public Vector2 anchorMax { get => m_AnchorMax; set => m_AnchorMax = value; }
+		public Vector2 anchorMin { set => m_AnchorMin = value; }
+		public Vector2 anchorMax { set => m_AnchorMax = value; }
 		public Vector2 anchoredPosition { get => m_AnchoredPosition; set => m_AnchoredPosition = value; }
 		public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
-		public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
 
 		// The parent's rect, or the screen (centred on the world origin) at the root.
 		Rect ParentRect => m_Parent is RectTransform p ? p.rect

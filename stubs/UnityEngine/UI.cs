@@ -6,14 +6,12 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum HorizontalWrapMode { Wrap, Overflow }
-	public enum VerticalWrapMode { Truncate, Overflow }
 
 	public struct TextGenerationSettings
 	{
 		public Vector2 generationExtents;
 		public int fontSize;
 		public HorizontalWrapMode horizontalOverflow;
-		public VerticalWrapMode verticalOverflow;
 	}
 
 	// Each character is 0.5 x fontSize wide and a line fontSize high; words wrap at the extents' width.
@@ -57,7 +55,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> m_Listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) => m_Listeners.Add(call);
-		public void RemoveListener(UnityAction call) => m_Listeners.Remove(call);
 		public void Invoke()
 		{
 			foreach (var call in m_Listeners.ToArray()) call();
@@ -78,8 +75,7 @@ namespace UnityEngine.UI
 		[SerializeField] private int m_FontSize = 14;
 		[SerializeField] private HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
 		public string text { get => m_Text; set => m_Text = value; }
-		public int fontSize { get => m_FontSize; set => m_FontSize = value; }
-		public HorizontalWrapMode horizontalOverflow { get => m_HorizontalOverflow; set => m_HorizontalOverflow = value; }
+		public int fontSize { set => m_FontSize = value; }
 
 		public TextGenerationSettings GetGenerationSettings(Vector2 extents)
 			=> new TextGenerationSettings { generationExtents = extents, fontSize = m_FontSize, horizontalOverflow = m_HorizontalOverflow };
@@ -113,7 +109,6 @@ namespace UnityEngine.EventSystems
 	public class PointerEventData : BaseEventData
 	{
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-		public Vector2 position { get; set; }
 	}
 
 	public interface IEventSystemHandler { }

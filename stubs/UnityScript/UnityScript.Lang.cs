@@ -23,17 +23,9 @@ namespace UnityScript.Lang
             return last;
         }
 
-        public int length
-        {
-            get => items.Count;
-            set
-            {
-                if (value < items.Count) items.RemoveRange(value, items.Count - value);
-                while (items.Count < value) items.Add(null);
-            }
-        }
+        public int length => items.Count;
 
-        public object this[int index] { get => items[index]; set => items[index] = value; }
+        public object this[int index] => items[index];
 
         // A typed array with each element cast or converted to the element type.
         public System.Array ToBuiltin(Type type)
