@@ -173,7 +173,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity { get; set; }
 		[SerializeField] private float m_Mass = 1;
-		[SerializeField] private bool m_IsKinematic;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
@@ -189,7 +188,7 @@ namespace UnityEngine
 		// Each fixed step moves the body by its velocity.
 		internal void Step(float deltaTime)
 		{
-			if (!m_IsKinematic) transform.position += velocity * deltaTime;
+			transform.position += velocity * deltaTime;
 		}
 	}
 }
