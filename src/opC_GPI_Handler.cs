@@ -13,13 +13,8 @@ public class opC_GPI_Handler : MonoBehaviour {
 	public opC_U_ButtonPressed ButtonA;
 	
 	public void Update (){
-		opC_GPI_Global.RawInputHorizontal = (IsPressed(ButtonRight) ? 1 : 0) - (IsPressed(ButtonLeft) ? 1 : 0);
-		opC_GPI_Global.RawInputButtonOne = IsPressed(ButtonA) ? 1 : 0;
-	}
-	
-	// A missing button counts as not pressed.
-	private bool IsPressed (opC_U_ButtonPressed TheButton){
-		return TheButton && TheButton.IsPressed;
+		opC_GPI_Global.RawInputHorizontal = (ButtonRight.IsPressed ? 1 : 0) - (ButtonLeft.IsPressed ? 1 : 0);
+		opC_GPI_Global.RawInputButtonOne = ButtonA.IsPressed ? 1 : 0;
 	}
 	
 }

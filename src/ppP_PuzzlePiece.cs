@@ -55,7 +55,7 @@ public class ppP_PuzzlePiece : MonoBehaviour {
 	
 	public void TryToStartDragMe (){
 		var StartedOnCollider = opC_To2_Gestures.TouchIdsStartedOnCollider(GetComponent<Collider>());
-		if (StartedOnCollider != null && StartedOnCollider.Length > 0){
+		if (StartedOnCollider.Length > 0){
 			// When several fingers start on the piece in one frame, only the first one drags.
 			FingerId = StartedOnCollider[0];
 			CastedPlane = new Plane(Vector3.forward, Vector3.zero);
