@@ -84,6 +84,8 @@ public static class Host
 		if (t.rotation != Quaternion.identity) text.Append(" rot=").Append(t.eulerAngles);
 		if (t is RectTransform rt) text.Append(" anchored=").Append(rt.anchoredPosition).Append(" size=").Append(rt.sizeDelta);
 		if (t.GetComponent<Text>() is Text label) text.Append(" text=\"").Append(label.text).Append('"');
+		if (t.GetComponent<Renderer>()?.sharedMaterial is Material material && material.mainTexture is Texture texture)
+			text.Append(" texture=").Append(texture.name).Append(" offset=").Append(material.mainTextureOffset).Append(" tiling=").Append(material.mainTextureScale);
 		if (t.GetComponent<CanvasGroup>() is CanvasGroup group) text.Append(" alpha=").Append(group.alpha.ToString("0.00", CultureInfo.InvariantCulture));
 		text.Append('\n');
 		foreach (Transform child in t) Print(child, depth + 1, text);

@@ -37,5 +37,6 @@ public static class SceneKit
 		return go;
 	}
 
-	public static Texture2D BlankTexture(int width = 4, int height = 4) => new Texture2D(width, height);
+	// The art is missing: a blank texture that carries its name.
+	public static Texture2D Art(string name) => new Texture2D { name = name };
 }

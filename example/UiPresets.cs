@@ -29,8 +29,8 @@ public static class UiPresets
 		var presets = new List<Preset>
 		{
 			Box("Popup", UiDisplayChildren.Blocks, 10, 10),
-			Box("Page", UiDisplayChildren.Blocks, 0, 10),
-			Box("BottomPage", UiDisplayChildren.Blocks, 0, 10),
+			FillHorizontal(Box("Page", UiDisplayChildren.Blocks, 0, 10)),
+			FillHorizontal(Box("BottomPage", UiDisplayChildren.Blocks, 0, 10)),
 			Box("Row", UiDisplayChildren.Columns, 0, 0),
 			Box("Column", UiDisplayChildren.Blocks, 0, 5),
 			Box("InlineContainer", UiDisplayChildren.Inline, 5, 0),
@@ -124,6 +124,13 @@ public static class UiPresets
 		Add<UiChildren>(go, c => c.DisplayChildren = children);
 		Spacings(go, margin, padding);
 		return new Preset { TheName = name, ThePrefab = go };
+	}
+
+	// A page's box spans the whole width; its rows keep the view's capped width.
+	static Preset FillHorizontal(Preset box)
+	{
+		Add<UiDrawBlockFillHorizontal>(box.ThePrefab);
+		return box;
 	}
 
 	public static Preset Label(string name, int fontSize)

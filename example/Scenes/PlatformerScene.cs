@@ -26,7 +26,7 @@ public static class PlatformerScene
 		Add<opC_TM2_QuickMove>(Box("Platform", new Vector3(6, 4, 0), new Vector3(2, 0.5f, 1)), q => { q.ToPosition = new Vector3(3, 0, 0); q.Speed = 1; });
 
 		var sprite = Object("TileSprite", Object("Tile", null, new Vector3(4, 6, 0)));
-		Add<MeshRenderer>(sprite).sharedMaterial = new Material(Shader.Find("Unlit/Texture")) { mainTexture = BlankTexture(256, 256) };
+		Add<MeshRenderer>(sprite).sharedMaterial = new Material(Shader.Find("Unlit/Texture")) { mainTexture = Art("Tiles") };
 		Add<opC_TM2_TextureSprite>(sprite, s =>
 		{
 			s.DoLog = false;

@@ -13,6 +13,7 @@ public static class PuzzleScene
 		var camera = MainCamera();
 		Add<opC_To2_Handler>(Object("TouchHandler"));
 		UiPresets.Handler();
+		GameObject.Find("Globals").GetComponent<StateHandler>().UiState = "Selector";
 		Add<opC_Sel_Handler>(Object("SelectorHandler"));
 
 		// The finish helpers on the handler: a message and a broadcast, each answered by a spawn.
@@ -31,7 +32,6 @@ public static class PuzzleScene
 		Add<opC_H_BroadCastTriggerId>(handler, b => { b.ExecuteOnInit = false; b.TriggerId = "Confetti"; b.BroadcastToGameObjects = new[] { cheers }; });
 
 		// The puzzles, written into the handler before it loads one.
-		Texture2D Art(string name) { var t = BlankTexture(); t.name = name; return t; }
 		var boardA = Json("BoardA", 1024, 1024, ("a1", 0, 0, 512, 1024), ("a2", 512, 0, 512, 1024));
 		var boardB = Json("BoardB", 1024, 1024, ("b1", 0, 0, 512, 512), ("b2", 512, 0, 512, 512), ("b3", 0, 512, 512, 512), ("b4", 512, 512, 512, 512));
 		var atlasA = Json("AtlasA", 1024, 512, ("a1", 0, 0, 256, 512), ("a2", 256, 0, 256, 512));
@@ -55,16 +55,20 @@ public static class PuzzleScene
 				Puzzle(0, 0, 0, ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter),
 				Puzzle(1, 1, 1, ENUM_opC_Puz_PuzzlePosition.LeftOrTop),
 				Puzzle(1, 0, 0, ENUM_opC_Puz_PuzzlePosition.RightOrBottom),
+				Puzzle(0, 1, 1, ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter),
 			};
 		});
 
+		// The tiles answer in the selector's state only, not under the gate or the unlock popup.
 		var freeTile = TapBox("FreeTile", "Choose");
+		freeTile.GetComponent<opC_To2_TapCollider>().ActiveOnUiStates = new[] { "Selector" };
 		Add<ppP_SelectorTile>(freeTile, t => t.TriggerIds = new[] { "Choose" });
 		var lockedTile = TapBox("LockedTile", "Locked");
+		lockedTile.GetComponent<opC_To2_TapCollider>().ActiveOnUiStates = new[] { "Selector" };
 		Add<opC_H_InstantiateDestroy>(lockedTile, d => { d.TriggerIds = new[] { "Locked" }; d.GameObjectsToInstantiate = new[] { ParentalGate() }; });
 		Add<ScrollableSelector>(Object("Selector"), s =>
 		{
-			s.FreePuzzlesCount = 2;
+			s.FreePuzzlesCount = 3;
 			s.TheTileGameObject = freeTile;
 			s.TheLockedTileGameObject = lockedTile;
 			s.SelectorTileAlpha = Art("TileAlpha");

@@ -46,7 +46,7 @@ public static class UiScene
 		var alert = Popup("Alert", "Alert", delay, "FadeIn", "Close");
 		Add<ppSE_UiAlert>(alert);
 		Add<UiSceneAlert>(alert, a => { a.Message = "The animals are asleep."; a.ButtonGameObject = close; });
-		var success = Popup("UnlockAllSuccess", "Alert", delay, "PopIn", "Close");
+		var success = Popup("UnlockAllSuccess", "UnlockAllSuccess", delay, "PopIn", "Close");
 		Add<ppP_UnlockAllSuccessAlert>(success, s => s.ButtonGameObject = close);
 
 		// Clickable bar buttons, a percentual paragraph and two more animations, merged by name.

@@ -69,7 +69,6 @@ namespace UnityEngine
 		internal bool m_Active = true;
 		internal bool m_Prefab;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)

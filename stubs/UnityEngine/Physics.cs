@@ -7,8 +7,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 	}
 
@@ -30,7 +28,6 @@ namespace UnityEngine
 			var origin = transform.InverseTransformPoint(ray.origin);
 			var direction = transform.InverseTransformPoint(ray.origin + ray.direction) - origin;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
-			int axis = 0;
 			for (int a = 0; a < 3; a++)
 			{
 				float min = center[a] - size[a] * 0.5f, max = center[a] + size[a] * 0.5f;
@@ -41,15 +38,13 @@ namespace UnityEngine
 				}
 				float t1 = (min - origin[a]) / direction[a], t2 = (max - origin[a]) / direction[a];
 				if (t1 > t2) (t1, t2) = (t2, t1);
-				if (t1 > near) { near = t1; axis = a; }
+				near = Math.Max(near, t1);
 				far = Math.Min(far, t2);
 				if (near > far) return false;
 			}
 			// The parameter along the local ray is the world distance, the world direction being a unit vector.
 			if (near < 0 || near > maxDistance) return false;
-			var normal = Vector3.zero;
-			normal[axis] = direction[axis] > 0 ? -1 : 1;
-			hitInfo = new RaycastHit { collider = this, distance = near, point = ray.GetPoint(near), normal = transform.rotation * normal };
+			hitInfo = new RaycastHit { collider = this, distance = near };
 			return true;
 		}
 
@@ -103,12 +98,7 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		public CharacterController controller { get; internal set; }
-		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
 		public Vector3 moveDirection { get; internal set; }
-		public float moveLength { get; internal set; }
 	}
 
 	public class CharacterController : Collider
@@ -152,10 +142,7 @@ namespace UnityEngine
 					d = d > 0 ? Math.Max(0, room) : Math.Min(0, room);
 					// A nearer box stops the move first: the farther ones found before are not reached.
 					hits.RemoveRange(first, hits.Count - first);
-					var normal = Vector3.zero;
-					normal[axis] = motion[axis] > 0 ? -1 : 1;
-					hits.Add(new ControllerColliderHit { controller = this, collider = other, normal = normal,
-						point = start.center + Vector3.Scale(start.extents, -normal), moveDirection = motion.normalized, moveLength = motion.magnitude });
+					hits.Add(new ControllerColliderHit { moveDirection = motion.normalized });
 					flags |= axis != 1 ? CollisionFlags.Sides : motion.y < 0 ? CollisionFlags.Below : CollisionFlags.Above;
 				}
 				moved[axis] = d;
@@ -167,23 +154,14 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { VelocityChange }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		[SerializeField] private float m_Mass = 1;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-		{
-			switch (mode)
-			{
-				case ForceMode.VelocityChange: velocity += force; break;
-				case ForceMode.Impulse: velocity += force / m_Mass; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				default: velocity += force * Time.fixedDeltaTime / m_Mass; break;
-			}
-		}
+		// VelocityChange, the only mode called, adds the force to the velocity as it is.
+		public void AddForce(Vector3 force, ForceMode mode) => velocity += force;
 
 		// Each fixed step moves the body by its velocity.
 		internal void Step(float deltaTime)

@@ -287,7 +287,7 @@ namespace UnityEngine
 			var pairs = new List<(Component, Component)>();
 			foreach (var source in sources)
 			{
-				var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+				var copy = new GameObject(source.name) { tag = source.tag };
 				copy.m_Active = source.m_Active;
 				map[source] = copy;
 				foreach (var c in source.m_Components)

@@ -1,12 +1,11 @@
 // Stand-in for UnityScript.Lang (the dynamic Array of UnityScript and its length extension).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityScript.Lang
 {
-    public class Array : IEnumerable
+    public class Array
     {
         private readonly List<object> items = new List<object>();
 
@@ -40,8 +39,6 @@ namespace UnityScript.Lang
             }
             return result;
         }
-
-        public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 
     public static class Extensions

@@ -16,6 +16,13 @@ public class PuzzleTests
 
 	static void Tap(Vector3 world) => Scene.Run("down " + Px(world), "up " + Px(world));
 	static void Drag(Vector3 from, Vector3 to) => Scene.Run("down " + Px(from), "move " + Px(to), "up " + Px(to));
+	// One tile step (1036 px on both screens) to the left, from and to the gaps between the tiles.
+	static void Step()
+	{
+		int x = Screen.width / 2 + 520;
+		Scene.Run($"down {x} 300", $"move {x - 1036} 300", $"move {x - 1036} 300", $"up {x - 1036} 300");
+	}
+
 	static ppP_PuzzlePiece Piece(string id) => Scene.Find(id).GetComponent<ppP_PuzzlePiece>();
 	static opC_Puz_Handler Handler => opC_Puz_Global.opC_Puz_HandlerScript;
 
@@ -31,8 +38,8 @@ public class PuzzleTests
 	{
 		Scene.Load("puzzle");
 		var selector = Scene.Find("Selector").transform;
-		Assert.Equal(new[] { "FreeTile(Clone)", "FreeTile(Clone)", "LockedTile(Clone)" }, selector.Cast<Transform>().Select(t => t.name));
-		var last = selector.GetChild(2);
+		Assert.Equal(new[] { "FreeTile(Clone)", "FreeTile(Clone)", "FreeTile(Clone)", "LockedTile(Clone)" }, selector.Cast<Transform>().Select(t => t.name));
+		var last = selector.GetChild(3);
 		Scene.Run("down 1040 300", "move 540 300", "up 40 300");
 		float released = selector.position.x;
 		Scene.Run("frames 1");
@@ -40,7 +47,7 @@ public class PuzzleTests
 		Scene.Run("frames 60");
 		Assert.Equal(-selector.GetComponent<ScrollableSelector>().LastPositionX, selector.position.x, 3);
 		Assert.Equal(0f, last.position.x, 3);
-		Scene.Run("down 40 300", "move 290 300", "move 540 300", "up 1040 300", "frames 60");
+		Scene.Run("down 40 300", "move 540 300", "move 1040 300", "up 1040 300", "frames 60");
 		Assert.Equal(0f, selector.position.x, 3);
 	}
 
@@ -70,7 +77,8 @@ public class PuzzleTests
 		Assert.NotEqual(Piece("a1").StartPosition, a2.StartPosition);
 	}
 
-	// Slot 0 and 1 (start z -2 and -5) and a1's goal, moved with the board by the puzzle offset.
+	// Slot 0 and 1 (start z -2 and -5) and a1's goal, moved with the board by the puzzle offset;
+	// the third tile's puzzle is the one on board A laid out RightOrBottom.
 	[Theory]
 	[InlineData(1080, 1920, ENUM_opC_Puz_PuzzlePosition.LeftOrTop, -1.406f, 2.188f, -0.938f, -3.724f, 0.938f, -1.901f)]
 	[InlineData(1080, 1920, ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter, -1.406f, 0f, 0f, 3.906f, 0f, -3.906f)]
@@ -82,7 +90,8 @@ public class PuzzleTests
 		float goalX, float goalY, float slot0X, float slot0Y, float slot1X, float slot1Y)
 	{
 		Scene.Load("puzzle", width, height);
-		Handler.Puzzles[0].PuzzlePosition = position;
+		if (position == ENUM_opC_Puz_PuzzlePosition.RightOrBottom) { Step(); Step(); }
+		else Handler.Puzzles[0].PuzzlePosition = position;
 		Tap(Vector3.zero);
 		var pieces = new[] { Piece("a1"), Piece("a2") };
 		var slot0 = pieces.Single(p => p.StartPosition.z == -2).StartPosition;
@@ -124,8 +133,7 @@ public class PuzzleTests
 		Scene.Run("frames 1");
 		Assert.Null(Scene.Find("CurrentPuzzle"));
 		Assert.NotNull(Scene.Find("Selector"));
-		// One tile step (5.0625 + 1/3 units at 192 px a unit) to the left, then a tap on tile 1.
-		Scene.Run("down 1060 300", "move 24 300", "move 24 300", "up 24 300");
+		Step();
 		Tap(Vector3.zero);
 		Assert.NotNull(Scene.Find("BoardB"));
 		Assert.Equal(4, Scene.Find("CurrentPuzzle").GetComponentsInChildren<ppP_PuzzlePiece>().Length);
@@ -161,5 +169,23 @@ public class PuzzleTests
 		Assert.Null(Scene.Find("UnlockAll(Clone)"));
 		Assert.Null(Scene.Find("CurrentPuzzle"));
 		Assert.Null(Scene.Find("LockedTile(Clone)").GetComponent<ppP_SelectorTile>());
+	}
+
+	[Fact]
+	public void Tiles_AnswerOnlyInTheSelectorsState_NotUnderTheGate()
+	{
+		Scene.Load("puzzle");
+		Scene.Run("down 1040 300", "move 540 300", "up 40 300", "frames 60");
+		Tap(Vector3.zero);
+		Scene.Run("frames 2");
+		Tap(Vector3.zero);
+		Scene.Run("frames 2");
+		Assert.Single(Player.RootObjects(), r => r.name == "ParentalGate(Clone)");
+		Scene.Run("down 40 300", "move 540 300", "move 1040 300", "up 1040 300", "frames 60");
+		Tap(Vector3.zero);
+		Assert.Null(Scene.Find("CurrentPuzzle"));
+		Click(t => int.TryParse(t, out _) && t != "25" && t != "10");
+		Tap(Vector3.zero);
+		Assert.NotNull(Scene.Find("CurrentPuzzle"));
 	}
 }
