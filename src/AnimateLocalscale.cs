@@ -14,6 +14,7 @@ public class AnimateLocalscale : MonoBehaviour
     private Vector2 OriginalScaleA = Vector3.one;
     public bool AddAToBOnStart;
     public Vector2 ScaleB = Vector2.zero;
+    private Vector2 OriginalScaleB = Vector2.zero;
     public bool AnimateFromBToA = true;
     public int StartAnimationAfterFrame;
     private int AnimationClock = -1;
@@ -53,8 +54,10 @@ public class AnimateLocalscale : MonoBehaviour
         if (GameObjectToAnimate == null)
             GameObjectToAnimate = gameObject;
         AnimationClock = StartAnimationOnStart ? 0 : -1;
-        // Saved so SetStartVariables can restore the inspector ScaleA before an optional capture.
-        OriginalScaleA = ScaleA;
+        // Saved so SetStartVariables restores the inspector ScaleB, and ScaleA as it was at Start
+        // (before HideUntilAnimation shrinks it), on every start.
+        OriginalScaleA = SetAToScaleOnStart ? (Vector2)GameObjectToAnimate.transform.localScale : ScaleA;
+        OriginalScaleB = ScaleB;
         SetStartVariables();
         if (DrawOnStart || HideUntilAnimation)
             if (HideUntilAnimation)
@@ -66,11 +69,7 @@ public class AnimateLocalscale : MonoBehaviour
     public virtual void SetStartVariables()
     {
         ScaleA = OriginalScaleA;
-        Vector3 tempScaleA = GameObjectToAnimate.transform.localScale;
-        if (SetAToScaleOnStart)
-            ScaleA = tempScaleA;
-        // ScaleB is never reset here, so each start with AddAToBOnStart adds A once more, e.g. B
-        // (1,1) plus A (1,1) twice gives (3,3).
+        ScaleB = OriginalScaleB;
         if (AddAToBOnStart)
             ScaleB += ScaleA;
     }

@@ -54,6 +54,9 @@ public class AnimateLocalscale_v2 : MonoBehaviour
 
     public virtual void Awake()
     {
+        // BAsFactor keeps the inspector value, saved once before any Init, so Init and Execute
+        // recompute ScaleB from a changed ScaleA and never from an already scaled B.
+        BAsFactor = ScaleB;
         if (InitOnAwake)
             Init();
     }
@@ -70,9 +73,6 @@ public class AnimateLocalscale_v2 : MonoBehaviour
             GameObjectToAnimate = gameObject;
         if (SetAToInitScale)
             ScaleA = GameObjectToAnimate.transform.localScale;
-        // BAsFactor keeps the inspector value so Execute can recompute ScaleB from a changed
-        // ScaleA.
-        BAsFactor = ScaleB;
         if (BIsFactorOfA)
             ScaleB = Vector2.Scale(ScaleA, BAsFactor);
         // Hiding takes priority over drawing when both flags are set.

@@ -41,6 +41,9 @@ public class AnimatePosition_v2 : MonoBehaviour
 
     public virtual void Awake()
     {
+        // Saved once, before any Init, so repeated starts with AddAToBOnStart rebuild B from the
+        // inspector value instead of adding A again and again, even when Init runs twice.
+        OriginalPositionB = PositionB;
         if (InitOnAwake)
             Init();
     }
@@ -55,9 +58,6 @@ public class AnimatePosition_v2 : MonoBehaviour
     {
         if (GameObjectToAnimate == null)
             GameObjectToAnimate = gameObject;
-        // Saved so repeated starts with AddAToBOnStart rebuild B from the inspector value instead
-        // of adding A again and again.
-        OriginalPositionB = PositionB;
         if (DrawOnStart)
         {
             SetStartVariables();

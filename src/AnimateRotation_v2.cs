@@ -41,6 +41,9 @@ public class AnimateRotation_v2 : MonoBehaviour
 
     public virtual void Awake()
     {
+        // Saved once, before any Init, so each start rebuilds B from the inspector value rather
+        // than accumulating A, even when Init runs on Awake and again on Start.
+        OriginalRotationB = RotationB;
         if (InitOnAwake)
             Init();
     }
@@ -55,8 +58,6 @@ public class AnimateRotation_v2 : MonoBehaviour
     {
         if (GameObjectToAnimate == null)
             GameObjectToAnimate = gameObject;
-        // Saved so each start rebuilds B from the inspector value rather than accumulating A.
-        OriginalRotationB = RotationB;
         if (DrawOnInit)
         {
             SetStartVariables();

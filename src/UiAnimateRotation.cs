@@ -21,6 +21,7 @@ public class UiAnimateRotation : MonoBehaviour
 
 	public bool AddAToBOnStart;
 	public Vector3 RotationB = Vector3.zero;
+	private Vector3 OriginalRotationB = Vector3.zero;
 	public bool AnimateFromBToA = true;
 
 	public int StartAnimationAfterFrame;
@@ -87,9 +88,10 @@ public class UiAnimateRotation : MonoBehaviour
 		AnimationClock = StartAnimationOnStart ? 0 : AnimationClock;
 
 		GameObjectToAnimateRectTransformComponent = GameObjectToAnimate.GetComponent (typeof(RectTransform)) as RectTransform;
-		// RotationA is kept so that each restart begins from the inspector value and not from a
-		// value changed by an earlier run.
+		// RotationA and RotationB are kept so that each restart begins from the inspector values and
+		// not from values changed by an earlier run.
 		OriginalRotationA = RotationA;
+		OriginalRotationB = RotationB;
 
 		SetStartVariables ();
 
@@ -97,13 +99,10 @@ public class UiAnimateRotation : MonoBehaviour
 			DrawTransform ();
 	}
 
-	/// <summary>
-	/// RotationB is not reset here, so with AddAToBOnStart every call adds RotationA to it again,
-	/// and the offset grows on each trigger.
-	/// </summary>
 	public void SetStartVariables ()
 	{
 		RotationA = OriginalRotationA;
+		RotationB = OriginalRotationB;
 		Vector3 GameObjectToAnimateRotation = GameObjectToAnimateRectTransformComponent.localEulerAngles;
 		if (SetAToRotationOnStart)
 			RotationA = GameObjectToAnimateRotation;

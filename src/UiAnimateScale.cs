@@ -20,8 +20,7 @@ public class UiAnimateScale : MonoBehaviour
 	public bool AddAToBOnStart;
 	public Vector2 ScaleB = Vector2.zero;
 	/// <summary>
-	/// Unlike the rotation component, B is the value restored on each start, so repeated
-	/// AddAToBOnStart calls do not add up.
+	/// B is the value restored on each start, so repeated AddAToBOnStart calls do not add up.
 	/// </summary>
 	private Vector2 OriginalScaleB = Vector2.zero;
 
@@ -93,6 +92,9 @@ public class UiAnimateScale : MonoBehaviour
 
 		GameObjectToAnimateRectTransformComponent = GameObjectToAnimate.GetComponent (typeof(RectTransform)) as RectTransform;
 		OriginalScaleB = ScaleB;
+		// SetAToScaleOnStart reads the scale once, here, before HideUntilAnimation shrinks it.
+		if (SetAToScaleOnStart)
+			ScaleA = GameObjectToAnimateRectTransformComponent.localScale;
 		
 		SetStartVariables ();
 		
@@ -110,11 +112,6 @@ public class UiAnimateScale : MonoBehaviour
 	{
 		ScaleB = OriginalScaleB;
 
-		// SetAToScaleOnStart reads the scale right now; after HideUntilAnimation this is the
-		// shrunken 0.001 scale.
-		Vector3 GameObjectToAnimateScale = GameObjectToAnimateRectTransformComponent.localScale;
-		if (SetAToScaleOnStart)
-			ScaleA = GameObjectToAnimateScale;
 		if (AddAToBOnStart)
 			ScaleB += ScaleA;
 	}

@@ -24,4 +24,12 @@ public static class Scene
 	}
 
 	public static GameObject Find(string name) => GameObject.Find(name);
+
+	// A copy of a prefab that was set up before its Awake, as a scene holds it.
+	public static T Made<T>(Action<T> setup) where T : Component
+	{
+		var prefab = Player.Prefab(typeof(T).Name);
+		setup(prefab.AddComponent<T>());
+		return UnityEngine.Object.Instantiate(prefab).GetComponent<T>();
+	}
 }

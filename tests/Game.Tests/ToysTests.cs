@@ -33,6 +33,26 @@ public class ToysTests
 		Scene.Run("click ppSE_UiTopImageButtonOne(Clone)3");
 		Assert.Equal(-4f, T("Slide2").position.y, 3);
 		Assert.Equal(0f, T("Turn2").eulerAngles.z, 2);
+
+		// Each start takes B from the inspector, and A from the scale at Start, before it was hidden;
+		// the _v2 scripts keep B when Init runs on Awake and again on Start.
+		var grow = Scene.Made<AnimateLocalscale>(a =>
+		{
+			a.TriggerIds = new[] { "Go" }; a.SetAToScaleOnStart = a.AddAToBOnStart = a.HideUntilAnimation = true;
+			a.ScaleB = Vector2.one; a.transform.localScale = new Vector3(3, 3, 1);
+		});
+		var slide = Scene.Made<AnimatePosition_v2>(a => { a.InitOnAwake = a.AddAToBOnStart = true; a.PositionA = a.PositionB = new Vector3(0, 1, 0); });
+		var turn = Scene.Made<AnimateRotation_v2>(a => { a.InitOnAwake = a.AddAToBOnStart = true; a.RotationA = a.RotationB = new Vector3(0, 0, 30); });
+		var grow2 = Scene.Made<AnimateLocalscale_v2>(a => { a.InitOnAwake = true; a.ScaleA = new Vector2(2, 2); a.ScaleB = new Vector2(0.5f, 0.5f); });
+		Scene.Run("frames 1");
+		Assert.Equal(2f, slide.transform.position.y, 3);
+		Assert.Equal(60f, turn.transform.eulerAngles.z, 2);
+		Assert.Equal(1f, grow2.transform.localScale.x, 3);
+		grow.TriggerIdFromSendMessage("Go");
+		Scene.Run("frames 1");
+		Assert.Equal(4f, grow.transform.localScale.x, 3);
+		Scene.Run("frames 16");
+		Assert.Equal(3f, grow.transform.localScale.x, 3);
 	}
 
 	[Fact]

@@ -164,6 +164,26 @@ public class UiTests
 		// FadeIn, linear over 10 frames.
 		Scene.Run("click " + Alert, "frames 4");
 		Assert.Equal(0.4f, Scene.Find("Alert(Clone)").GetComponent<CanvasGroup>().alpha, 3);
+
+		// Started again, the rotation takes B from the inspector, and the scale A from its scale at
+		// Start, before it was hidden.
+		var turn = Scene.Made<UiAnimateRotation>(a =>
+		{
+			a.gameObject.AddComponent<RectTransform>(); a.TriggerIds = new[] { "Go" };
+			a.AddAToBOnStart = true; a.RotationA = a.RotationB = new Vector3(0, 0, 20);
+		});
+		var grow = Scene.Made<UiAnimateScale>(a =>
+		{
+			a.gameObject.AddComponent<RectTransform>().localScale = new Vector3(3, 3, 1);
+			a.TriggerIds = new[] { "Go" }; a.SetAToScaleOnStart = a.HideUntilAnimation = true;
+		});
+		Scene.Run("frames 1");
+		turn.TriggerIdFromSendMessage("Go");
+		grow.TriggerIdFromSendMessage("Go");
+		Scene.Run("frames 1");
+		Assert.Equal(40, turn.transform.localEulerAngles.z, 3);
+		Scene.Run("frames 16");
+		Assert.Equal(3, grow.transform.localScale.x, 3);
 	}
 
 	[Fact]
