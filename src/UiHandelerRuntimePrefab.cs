@@ -14,6 +14,7 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 	/// </summary>
 	public bool RuntimePrefabs;
 	private UiHandler Ui;					//the UiHandler, that contains the current References to the Prefabs
+	private static GameObject SharedRootfolder;	//the root made by the first of these, hidden and so out of reach of GameObject.Find
 	public Preset[] UiElements;
 	public Preset[]UiAnimations;
 	public RetinaImages[] UiRetinaImages;
@@ -40,13 +41,15 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 		// Create a Runtime folder
 		GameObject Rootfolder = null;
 		if (this.RuntimePrefabs) {
-			// Reuses an existing root by name, so several of these components share one holder
-			// instead of each creating its own.
+			// Reuses an existing root by name, or the hidden one an earlier component made, so
+			// several of these components share one holder instead of each creating its own.
 			Rootfolder = GameObject.Find("RuntimePrefabsRoot");
+			if (!Rootfolder) Rootfolder = SharedRootfolder;
 			if (!Rootfolder) {
 				Rootfolder = new GameObject();
 				Rootfolder.name = "RuntimePrefabsRoot";
 			}
+			SharedRootfolder = Rootfolder;
 			// The root is activated while the copies are made and hidden again at the end, so the
 			// copies end up inactive.
 			Rootfolder.SetActive(true);
@@ -331,8 +334,8 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 							
 							//if the object has a gameObjectVariable, asign the new references to it
 							ObjectVariable = (GameObjectVariable)TobjectGameObject.GetComponent(typeof(GameObjectVariable));
-							if (ObjectVariable) {
-								// An empty old collection makes m1 = 0 out of range here.
+							// An empty old collection has no image to hand on.
+							if (ObjectVariable && Ui.UiRetinaImages[l].RetinaImageCollection.Length > 0) {
 								ObjectVariable.TheGameObject = Ui.UiRetinaImages[l].RetinaImageCollection[m1].ThePrefab;
 							}
 		

@@ -125,11 +125,11 @@ public class UiHandler : MonoBehaviour {
 
                 int j;
                 // The collection must be ordered by RetinaAbove. The chosen prefab is the last
-                // entry before the first one with RetinaAbove of 2 or more. If that is the first
-                // entry, TheImage stays null and Instantiate receives null.
+                // entry before the first one with RetinaAbove of the device's pixels per point or
+                // more. If that is the first entry, TheImage stays null and Instantiate receives null.
                 for ( j=0 ; j<Images.Length ; j++ )
                 {
-                    if (Images[j].RetinaAbove>=2)
+                    if (Images[j].RetinaAbove>=GlobalVariables.ThePlatformResolutionData.RetinaPixelsPerPoint)
                     {
                         break;
                         }
@@ -358,8 +358,8 @@ public class UiHandler : MonoBehaviour {
 
         // The natural size comes from the image rect times its local scale, before paddings are
         // added.
-        float RowHeight = TheRect.height * TheRetinaTransform.localScale.x;
-        float ColumnWidth2 = TheRect.width * TheRetinaTransform.localScale.y;
+        float RowHeight = TheRect.height * TheRetinaTransform.localScale.y;
+        float ColumnWidth2 = TheRect.width * TheRetinaTransform.localScale.x;
 
         TLBR TheMargins = new TLBR();
         TLBR ThePaddings = new TLBR();
@@ -730,8 +730,8 @@ public class UiHandler : MonoBehaviour {
         RectTransform TheRetinaTransform = TheImageInstance.GetComponent(typeof(RectTransform)) as RectTransform;
         Rect TheRect = TheRetinaTransform.rect ;
 
-        float RowHeight = TheRect.height * TheRetinaTransform.localScale.x;
-        float ColumnWidth2 = TheRect.width * TheRetinaTransform.localScale.y;
+        float RowHeight = TheRect.height * TheRetinaTransform.localScale.y;
+        float ColumnWidth2 = TheRect.width * TheRetinaTransform.localScale.x;
 
         TLBR TheMargins = new TLBR();
         TLBR ThePaddings = new TLBR();
@@ -770,9 +770,9 @@ public class UiHandler : MonoBehaviour {
         }
 
         Vector2 TheImagePosition = new Vector2();
-        // x starts from the ancestor inset plus earlier inline widths, without the column-centre
-        // term used by the inline variants.
-        TheImagePosition.x = TheCurrentSpacingValue.Left + TheTotalWidth  ;
+        // x starts from the ancestor and column insets plus earlier inline widths, without the
+        // column-centre term used by the inline variants.
+        TheImagePosition.x = TheCurrentSpacingValue.Left + TheColumnSpacings.Left + TheTotalWidth  ;
         TheImagePosition.y = DomHeight + TheRowHeight * 0.5f + TheMargins.Top;
         TheImagePosition.y = -TheImagePosition.y;
 
@@ -921,13 +921,13 @@ public class UiHandler : MonoBehaviour {
     /// <summary>
     /// Lays out one sibling list. Each call pushes a fresh inline-element list, popped at the end,
     /// so inline positions sum only siblings of this level. It also pushes a child-object list,
-    /// which the enclosing BlockBottom pops and reparents. An empty list returns before pushing
-    /// either.
+    /// which the enclosing BlockBottom pops and reparents. An empty list pushes only the
+    /// child-object list, for that BlockBottom, and returns.
     /// </summary>
     public void AddStyleRecrusive ( UnityScript.Lang.Array TheArray, int TheLevelIndex ) {
+        ChildGameObjects.push(new UnityScript.Lang.Array());
         if (TheArray.length==0) return ;
         AddedInlineElements.push(new UnityScript.Lang.Array());
-        ChildGameObjects.push(new UnityScript.Lang.Array());
 
 
 
@@ -946,11 +946,11 @@ public class UiHandler : MonoBehaviour {
             RowWidth -= TheCurrentSpacingValue.Right;
         }
 
-        // Every child gets an equal share, whatever its content. For example, RowWidth 900 with 3
-        // children gives ColumnWidth 300.
-        float ColumnWidth = RowWidth / TheArray.length   ;
+        // In Columns mode every child gets an equal share, whatever its content. For example,
+        // RowWidth 900 with 3 children gives ColumnWidth 300. In the other modes each child spans
+        // the full row.
+        float ColumnWidth = RowWidth / (DisplayChildren==UiDisplayChildren.Columns ? TheArray.length : 1)   ;
 
-        TLBR TheColumnSpacings = new TLBR();
         float RowHeightStart = 0;
         float RowHeight = 0;
 
@@ -966,6 +966,7 @@ public class UiHandler : MonoBehaviour {
             // reset to this value after the child, so all children share one row top.
             RowHeightStart = DomHeight;
             NodeElement TheNodeElement = TheArray[i] as NodeElement ;
+            TLBR TheColumnSpacings = new TLBR();
 
             // The column is expressed as insets from both sides. With 3 children of width 300,
             // child 1 gets Left 300 and Right 300, which leaves its middle 300 pixels. In Blocks
@@ -988,8 +989,8 @@ public class UiHandler : MonoBehaviour {
                     {
                         // Dife is negative here, so subtracting it widens both insets equally and
                         // centres the box. For example, ColumnWidth 1000 and max 600 give Dife
-                        // -200, so each inset grows by 200 and the box is 600 wide. The change
-                        // stays in TheColumnSpacings for the following siblings of this loop.
+                        // -200, so each inset grows by 200 and the box is 600 wide. Each child
+                        // starts from fresh insets, so the change holds for this box only.
                         float Dife = (TheNodeElement.TheMaxWidth - ColumnWidth) *0.5f   ;
                         TheColumnSpacings.Left -= Dife  ;
                         TheColumnSpacings.Right -= Dife  ;

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 
 [System.Serializable]
-public class opC_U_ButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
+public class opC_U_ButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler {
 	public bool DoLog;
 	public bool InitOnAwake;
 	public bool InitOnStart;

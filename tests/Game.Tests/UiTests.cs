@@ -49,6 +49,58 @@ public class UiTests
 		Assert.Equal(new[] { "The animals are asleep.", "Ok" }, Texts("Alert(Clone)"));
 	}
 
+	// A view of the handler's own presets, drawn on 1080 x 1920 after the bars (from instance 42).
+	static GameObject Draw(Action<UiHandler> declare)
+	{
+		Scene.Load("ui");
+		Scene.Run("frames 1");
+		var view = UiPresets.Screen("TestView");
+		var ui = GlobalVariables.UiHandlerScript;
+		ui.Init(view);
+		declare(ui);
+		ui.Draw();
+		return view;
+	}
+
+	[Fact]
+	public void Layout_AnEmptyBoxKeepsItsSiblingsAndItsParent()
+	{
+		var view = Draw(ui => { ui.New("Popup"); ui.New("Column"); ui.End(); ui.Text("Bold", "After"); ui.End(); });
+		var popup = view.transform.GetChild(0);
+		Assert.Equal(1, view.transform.childCount);
+		Assert.Equal(new[] { "ppSE_UiColumn(Clone)43", "ppSE_UiBold(Clone)44" }, popup.Cast<Transform>().Select(t => t.name));
+	}
+
+	[Fact]
+	public void Layout_SiblingBoxesInBlocksEachTakeTheirMaxWidthOfTheFullRowCentred()
+	{
+		Draw(ui =>
+		{
+			ui.New("Column");
+			ui.SetMaxPointWidth(100);
+			ui.New("Column"); ui.Text("Bold", "A"); ui.End();
+			ui.SetMaxPointWidth(100);
+			ui.New("Column"); ui.Text("Bold", "B"); ui.End();
+			ui.End();
+		});
+		// 100 points: 200 px of the 1070 px row inside the outer column's padding of 5.
+		foreach (var box in new[] { "ppSE_UiColumn(Clone)43", "ppSE_UiColumn(Clone)45" })
+		{
+			Assert.Equal(200, Rect(box).rect.width);
+			Assert.Equal(0, Rect(box).position.x);
+		}
+	}
+
+	[Fact]
+	public void Layout_ImagesInColumnsSitInTheirOwnColumns()
+	{
+		Draw(ui => { ui.New("Row"); ui.Image("ImageButtonOne", "LoadOneImageButton"); ui.Image("ImageButtonTwo", "LoadTwoImageButton"); ui.End(); });
+		// Two 540 px columns; each image is 532 px wide within its margin of 4, centred in its column.
+		Assert.Equal(new Vector3(-270, 960 - 270, 0), Rect("ppSE_UiImageButtonOne(Clone)43").position);
+		Assert.Equal(new Vector3(270, 960 - 270, 0), Rect("ppSE_UiImageButtonTwo(Clone)45").position);
+		Assert.Equal(new Vector2(532, 532), Rect("ppSE_UiImageButtonTwo(Clone)45").sizeDelta);
+	}
+
 	[Fact]
 	public void ParentalGate_AsksOneQuestionWithFiveShuffledAnswersThatInstantiateRightOrWrong()
 	{
