@@ -125,11 +125,11 @@ public class UiHandler : MonoBehaviour {
 
                 int j;
                 // The collection must be ordered by RetinaAbove. The chosen prefab is the last
-                // entry before the first one with RetinaAbove of the device's pixels per point or
-                // more. If that is the first entry, TheImage stays null and Instantiate receives null.
+                // entry before the first one with RetinaAbove of 2 or more. If that is the first
+                // entry, TheImage stays null and Instantiate receives null.
                 for ( j=0 ; j<Images.Length ; j++ )
                 {
-                    if (Images[j].RetinaAbove>=GlobalVariables.ThePlatformResolutionData.RetinaPixelsPerPoint)
+                    if (Images[j].RetinaAbove>=2)
                     {
                         break;
                         }
