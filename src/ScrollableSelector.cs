@@ -83,8 +83,7 @@ public class ScrollableSelector : MonoBehaviour
 
         if (Dragging)
         {
-            // A finger that no longer appears yields a default Touch, whose phase is Began rather
-            // than Ended, so the drag continues.
+            // A finger that no longer appears yields an Ended Touch, so the drag stops.
             DraggingTouch = FindTouchByFingerId(FingerId);
             if (DraggingTouch.phase == TouchPhase.Ended)
             {
@@ -175,12 +174,13 @@ public class ScrollableSelector : MonoBehaviour
         }
     }
     /// <summary>
-    /// Returns a default Touch when no touch has this finger id.
+    /// Returns a default Touch in its Ended phase when no touch has this finger id.
     /// </summary>
     public Touch FindTouchByFingerId(int FindFingerId)
     {
         var TheTouches = opC_To2_Global.opC_To2_HandlerScript.Touches;
         Touch TheTouch = new Touch();
+        TheTouch.phase = TouchPhase.Ended;
         for (var i = 0; i < TheTouches.Length; i++)
         {
             if (TheTouches[i].fingerId == FindFingerId)
@@ -216,6 +216,9 @@ public class ScrollableSelector : MonoBehaviour
         CastedPlane = new Plane(Vector3.forward, Vector3.zero);
 
         SetOffset();
+        // The drag's speed is measured from where the strip is now, not where an earlier drag
+        // left off.
+        OldPosition = DraggableGameObject.transform.position;
         Dragging = true;
     }
     //___________

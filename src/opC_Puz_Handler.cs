@@ -678,7 +678,7 @@ public class opC_Puz_Handler : MonoBehaviour
 				if ( ppPuzzlePiecew) 
 				{
 					// An entry stays null if the prefab lacks ppP_PuzzlePiece. It also stays null
-					// if the piece was skipped, and CheckIfPuzzleFinished would then throw on it.
+					// if the piece was skipped, and CheckIfPuzzleFinished then passes over it.
 					CurrentPuzzlePieceComponents[i3w ] = ppPuzzlePiecew;
 					
 					ppPuzzlePiecew.GoalPosition = PositionToSetw ;
@@ -709,8 +709,9 @@ public class opC_Puz_Handler : MonoBehaviour
 		
 		for ( int  iw = 0; iw < CurrentPuzzlePieceComponents.Length; iw++ )
 		{
-			// One misplaced piece is enough to stop, so the rest are not checked.
-			if ( ! CurrentPuzzlePieceComponents[iw].RightPosition )
+			// One misplaced piece is enough to stop, so the rest are not checked. A slot left empty
+			// holds no piece to place.
+			if ( CurrentPuzzlePieceComponents[iw] && ! CurrentPuzzlePieceComponents[iw].RightPosition )
 			{
 				PuzzleFinishedw = false;
 				

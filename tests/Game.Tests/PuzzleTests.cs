@@ -47,7 +47,8 @@ public class PuzzleTests
 		Scene.Run("frames 60");
 		Assert.Equal(-selector.GetComponent<ScrollableSelector>().LastPositionX, selector.position.x, 3);
 		Assert.Equal(0f, last.position.x, 3);
-		Scene.Run("down 40 300", "move 540 300", "move 1040 300", "up 1040 300", "frames 60");
+		// The flick back takes its speed from its own start, not from where the last drag ended.
+		Scene.Run("down 40 300", "move 1040 300", "up 1040 300", "frames 60");
 		Assert.Equal(0f, selector.position.x, 3);
 	}
 
@@ -122,6 +123,15 @@ public class PuzzleTests
 		Scene.Run("frames 1");
 		Assert.NotNull(Scene.Find("Applause(Clone)"));
 		Assert.NotNull(Scene.Find("Confetti(Clone)"));
+
+		// A board piece that its atlas lacks is left out, and the puzzle finishes without it.
+		Scene.Load("puzzle");
+		var atlas = Handler.PieceAtlases[0];
+		atlas.TheJson = new TextAsset(atlas.TheJson.text.Substring(0, atlas.TheJson.text.IndexOf(",{\"pieceId\":\"a2\"")) + "]}");
+		Tap(Vector3.zero);
+		Assert.Null(Scene.Find("a2"));
+		Drag(Piece("a1").transform.position, Piece("a1").GoalPosition);
+		Assert.NotNull(Scene.Find("WellDone(Clone)"));
 	}
 
 	[Fact]
