@@ -104,10 +104,11 @@ public class opC_TM2_PixelPositionPhysics : MonoBehaviour
 		// it instead of placed there.
 		float x = val.x / ((float)pixelsPerUnit * 1f);
 		float y = val.y / ((float)pixelsPerUnit * 1f);
-		// The force is a velocity change equal to the remaining offset, so the body is asked to
-		// cover the whole gap in one step. A Rigidbody must be on the same object.
+		// The force is a velocity change that replaces the body's velocity with the remaining
+		// offset, so the body closes the gap without passing it. A Rigidbody must be on the same
+		// object.
 		Rigidbody rigidbody = (Rigidbody)((Component)this).GetComponent(typeof(Rigidbody));
-		rigidbody.AddForce(new Vector3(x, y, position.z) - position, ForceMode.VelocityChange);
+		rigidbody.AddForce(new Vector3(x, y, position.z) - position - rigidbody.velocity, ForceMode.VelocityChange);
 	}
 
 	/// <summary>

@@ -105,9 +105,10 @@ public class opC_TM2_TextureSprite : MonoBehaviour
 		((Component)this).GetComponent<Renderer>().material.mainTextureScale = val2;
 		((Component)this).GetComponent<Renderer>().material.SetTextureOffset("_MainTex", val);
 		Vector3 val3 = default(Vector3);
-		// World size equals pixel size divided by pixels per unit. At 16 pixels per unit, 16/1024
-		// times 1024/16 gives 1 unit.
-		val3 = new Vector3(val2.x, val2.y, 1f) * num2;
+		// World size equals pixel size divided by pixels per unit: the share of the image's width
+		// or height times that side in units. At 16 pixels per unit, 16/1024 times 1024/16 gives
+		// 1 unit.
+		val3 = new Vector3(val2.x * ImageSize.x / ImageSize.y, val2.y, 1f) * num2;
 		base.transform.localScale = val3;
 		// Origin (0.5,0.5) centres the quad. Other values shift it by the fraction of its size,
 		// with y growing downward.

@@ -111,12 +111,17 @@ public class PlatformerTests
 	{
 		Scene.Load("platformer");
 		Scene.Run("frames 1");
-		// Pushed at init and in the step by the gap to (-2.5, 3.5), then moved a fixed step.
+		// Pushed at init and in the step to the velocity of the gap to (-2.5, 3.5), then moved a
+		// fixed step.
 		var body = Scene.Find("Body");
-		Assert.Equal(0.06f, body.GetComponent<Rigidbody>().velocity.x, 4);
-		Assert.Equal(0.06f, body.GetComponent<Rigidbody>().velocity.y, 4);
-		Assert.Equal(-2.53f + 0.0012f, body.transform.position.x, 4);
-		Assert.Equal(3.47f + 0.0012f, body.transform.position.y, 4);
+		Assert.Equal(0.03f, body.GetComponent<Rigidbody>().velocity.x, 4);
+		Assert.Equal(0.03f, body.GetComponent<Rigidbody>().velocity.y, 4);
+		Assert.Equal(-2.53f + 0.0006f, body.transform.position.x, 4);
+		Assert.Equal(3.47f + 0.0006f, body.transform.position.y, 4);
+		// It closes in on the grid and never passes it.
+		var xs = Enumerable.Range(0, 100).Select(_ => { Scene.Run("frames 1"); return body.transform.position.x; }).ToList();
+		Assert.All(xs, x => Assert.True(x < -2.5f));
+		Assert.True(xs.Last() > -2.505f);
 	}
 
 	[Fact]
@@ -146,5 +151,9 @@ public class PlatformerTests
 		Assert.Equal(new Vector3(1, 1, 16), sprite.transform.localScale);
 		// Origin (1, 1) shifts the tile half its size right and down.
 		Assert.Equal(new Vector3(0.5f, -0.5f, 0), sprite.transform.localPosition);
+		// On an image twice as wide as high the tile keeps its size.
+		sprite.GetComponent<opC_TM2_TextureSprite>().ImageSize = new Vector2(512, 256);
+		sprite.GetComponent<opC_TM2_TextureSprite>().Execute();
+		Assert.Equal(new Vector3(1, 1, 16), sprite.transform.localScale);
 	}
 }
