@@ -33,10 +33,9 @@ public class AtouchDragMe : MonoBehaviour {
 			TryToStartDragMe();
 		} else if (Dragging == IsDragging){
 			DragMe();
-			// FingerId is used directly as an index into AtouchArray, so the drag relies on that
-			// array being indexed by finger id.
-			var TheTouch = AtouchInput.AtouchArray[FingerId];
-			if (TheTouch.Phase == TouchPhase.Ended){
+			// The touch is looked up in AtouchArray by its finger id; a cancelled one ends the drag too.
+			var TheTouch = System.Array.Find(AtouchInput.AtouchArray, t => t.FingerId == FingerId);
+			if (TheTouch.Phase == TouchPhase.Ended || TheTouch.Phase == TouchPhase.Canceled){
 				StopDragMe();
 			}
 		}
@@ -76,7 +75,7 @@ public class AtouchDragMe : MonoBehaviour {
 	}
 	
 	public void SetOffset(){
-		var TheTouch = AtouchInput.AtouchArray[FingerId];
+		var TheTouch = System.Array.Find(AtouchInput.AtouchArray, t => t.FingerId == FingerId);
 		var Pos = new Vector3(TheTouch.ThePosition.x,TheTouch.ThePosition.y,0);
 		// Offset between the object and the touch point on the plane, so the object keeps its grip
 		// point instead of snapping its centre to the finger.
@@ -84,7 +83,7 @@ public class AtouchDragMe : MonoBehaviour {
 	}
 	
 	public void DragMe(){
-		var TheTouch = AtouchInput.AtouchArray[FingerId];
+		var TheTouch = System.Array.Find(AtouchInput.AtouchArray, t => t.FingerId == FingerId);
 		var Pos = new Vector3(TheTouch.ThePosition.x,TheTouch.ThePosition.y,0);
 		var SPOZ = ScreenPositionOnZeroZ(Pos);
 		DraggableGameObject.transform.position = SPOZ + OffsetDistance;

@@ -34,9 +34,11 @@ public class AtouchGestures : MonoBehaviour
 				// to the left.
 				if (!(num2 - SwipeAngle >= SwipeAnglePrecision) && !(num2 - SwipeAngle <= 0f - SwipeAnglePrecision) && !(num <= (float)3))
 				{
-					// The matched entry is removed so the same swipe is not reported again. The
-					// removal is made in MouseAtouchArray by the index of AtouchArray.
-					AtouchInput.RemoveByIndexFromMouseAtouchArray(i);
+					// The matched mouse record is removed, found in MouseAtouchArray by its finger id
+					// (a device touch has none there). AtouchArray keeps the entry for this frame, as
+					// a drag that ends with the swipe still needs it; an Ended entry shows on one frame.
+					int index = System.Array.FindIndex(AtouchInput.MouseAtouchArray, t => t.FingerId == atouch.FingerId);
+					if (index > -1) AtouchInput.RemoveByIndexFromMouseAtouchArray(index);
 					return true;
 				}
 			}
@@ -117,8 +119,8 @@ public class AtouchGestures : MonoBehaviour
 		for (int i = 0; i < Extensions.get_length(AtouchInput.AtouchArray); i++)
 		{
 			atouch = AtouchInput.AtouchArray[i];
-			// The finger id of the touch ending on the collider is compared with the loop index.
-			if (TouchIdEndedOnCollider(HitCollider) == i && atouch.TapCount == TapCount)
+			// The finger id of the touch ending on the collider is compared with this touch's.
+			if (TouchIdEndedOnCollider(HitCollider) == atouch.FingerId && atouch.TapCount == TapCount)
 			{
 				MonoBehaviour.print("here");
 				return true;

@@ -77,10 +77,10 @@ public class opC_To2_DragCollider : MonoBehaviour {
 		}
 		
 		if (Dragging){
-			// If the finger id is no longer present, a default Touch comes back.
+			// If the finger id is no longer present, a Canceled Touch comes back and ends the drag.
 			var TheTouch = FindTouchByFingerId(FingerId);
 			Log (TheTouch);
-			if (TheTouch.phase == TouchPhase.Ended){
+			if (TheTouch.phase == TouchPhase.Ended || TheTouch.phase == TouchPhase.Canceled){
 				Log ("StopDrag");
 				StopDragMe();
 			}else{
@@ -94,11 +94,11 @@ public class opC_To2_DragCollider : MonoBehaviour {
 	
 	public virtual Touch FindTouchByFingerId (int FindFingerId){
 		
-		var TheTouch = new Touch();
+		var TheTouch = new Touch { phase = TouchPhase.Canceled };
 		var TheTouches = opC_To2_Global.opC_To2_HandlerScript.Touches;
-		var RitTouch = default(Touch);
+		var RitTouch = TheTouch;
 		for (var i = 0; i < TheTouches.Length; i++){
-			// Only the first five touches are searched; a later one yields a new default Touch.
+			// Only the first five touches are searched; a later one yields the Canceled Touch.
 			if (i > 4){
 				Log("Long Loop!");
 				return TheTouch;
@@ -118,7 +118,7 @@ public class opC_To2_DragCollider : MonoBehaviour {
 	}
 	public virtual void TryToStartDragMe(){
 		
-		var StartedOnCollider = opC_To2_Gestures.TouchIdsStartedOnCollider(ColliderComponent);
+		var StartedOnCollider = opC_To2_Gestures.TouchIdsStartedOnCollider(ColliderComponent, CurrentCamera);
 		
 		if (StartedOnCollider.Length > 0){
 			// When several fingers start on the collider in one frame, only the first one drags.

@@ -38,12 +38,11 @@ public class opC_To2_Gestures : MonoBehaviour {
 		return TouchIdsInsideRectOnPhase(TheRect, TouchPhase.Ended);
 	}
 	
-	public static int[] TouchIdsHitColliderOnPhase(Collider HitCollider, TouchPhase TheTouchPhase){
+	public static int[] TouchIdsHitColliderOnPhase(Collider HitCollider, TouchPhase TheTouchPhase, Camera TheCamera = null){
 		
-		// Returns null instead of an empty array when no handler is set, so callers reading Length
-		// need a handler to exist.
+		// Returns an empty array when no handler is set yet, as callers read its Length.
 		if (!opC_To2_Global.opC_To2_HandlerScript){
-			return null;
+			return new int[0];
 		}
 		
 		var TheTouches = opC_To2_Global.opC_To2_HandlerScript.Touches;
@@ -56,15 +55,15 @@ public class opC_To2_Gestures : MonoBehaviour {
 		var ReturnArray = new Array();
 		
 		for (var i = 0; i < TheTouches.Length; i++){
-			// More than 11 touches makes this return null.
+			// Only the first 11 touches are searched.
 			if (i > 10){
 				Debug.Log ("Crashesszz");
-				return null;
+				break;
 			}
 			TheTouch = TheTouches[i];
 			if (TheTouch.phase == TheTouchPhase){
-				// Always casts from Camera.main, not from any camera set on a calling component.
-				AcRay = Camera.main.ScreenPointToRay(TheTouch.position);
+				// Casts from the calling component's camera, or from Camera.main when none is given.
+				AcRay = (TheCamera ? TheCamera : Camera.main).ScreenPointToRay(TheTouch.position);
 				if (Physics.Raycast(AcRay, out theHit, MaxDistance)){
 					// Only the first thing the ray hits counts, so a collider behind another one
 					// is never reported.
@@ -78,8 +77,8 @@ public class opC_To2_Gestures : MonoBehaviour {
 		return ReturnArray.ToBuiltin(typeof(int)) as int[];
 	}
 	
-	public static int[] TouchIdsStartedOnCollider(Collider HitCollider){
-		return TouchIdsHitColliderOnPhase(HitCollider, TouchPhase.Began);
+	public static int[] TouchIdsStartedOnCollider(Collider HitCollider, Camera TheCamera = null){
+		return TouchIdsHitColliderOnPhase(HitCollider, TouchPhase.Began, TheCamera);
 	}
 	
 	public static int[] TouchIdsEndedOnCollider(Collider HitCollider){

@@ -179,13 +179,12 @@ public class opC_To2_Handler : MonoBehaviour
 			MouseTouches[0].position = new Vector2(MouseHistory[0].mousePosition.x, MouseHistory[0].mousePosition.y);
 			Vector2 zero = Vector2.zero;
 			float deltaTime = 0f;
-			// Needs more than two samples, so the first two frames report zero movement even if
-			// the mouse moved.
-			if (MouseHistory.Length > 2)
+			// Needs two samples, so the first frame reports zero movement.
+			if (MouseHistory.Length > 1)
 			{
 				zero = new Vector2(MouseHistory[1].mousePosition.x, MouseHistory[1].mousePosition.y);
-				// This is previous minus current position, the reverse sign of a movement delta.
-				zero -= MouseTouches[0].position;
+				// Current minus previous position, the sign of a device touch's delta.
+				zero = MouseTouches[0].position - zero;
 				deltaTime = MouseHistory[0].UpdateTime - MouseHistory[1].UpdateTime;
 			}
 			MouseTouches[0].deltaPosition = zero;

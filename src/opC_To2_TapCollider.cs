@@ -211,7 +211,7 @@ public class opC_To2_TapCollider : MonoBehaviour {
 	/// </summary>
 	public virtual void TryToStartDragMe(){
 		
-		var StartedOnCollider = opC_To2_Gestures.TouchIdsStartedOnCollider(ColliderComponent);
+		var StartedOnCollider = opC_To2_Gestures.TouchIdsStartedOnCollider(ColliderComponent, CurrentCamera);
 		
 		if (StartedOnCollider.Length > 0){
 			FingerId = StartedOnCollider[0];

@@ -61,6 +61,9 @@ public class AtouchTests
 		Scene.Run("frames 1");
 		Assert.Null(Scene.Find("OnceButton"));
 		Assert.Equal(3, Stars());
+		// A device touch ending on it, whose finger id is not its index.
+		AtouchInput.AtouchArray = new[] { new Atouch { FingerId = 1, ThePosition = new Vector2(252, 96), Phase = TouchPhase.Ended } };
+		Assert.True(AtouchGestures.SingleTapOnCollider(Scene.Find("TapButton").GetComponent<Collider>()));
 	}
 
 	[Fact]
@@ -74,6 +77,16 @@ public class AtouchTests
 		var box = Scene.Find("DragMe").transform.position;
 		Assert.Equal(1.5f, box.x, 3);
 		Assert.Equal(-4.5f + 400f / 192f, box.y, 3);
+		// A device touch whose finger id is not its index drags it, until it is cancelled and gone.
+		var drag = Scene.Find("DragMe").GetComponent<AtouchDragMe>();
+		foreach (var (y, phase) in new[] { (506f, TouchPhase.Began), (606f, TouchPhase.Moved), (606f, TouchPhase.Canceled) })
+		{
+			AtouchInput.AtouchArray = new[] { new Atouch { FingerId = 1, ThePosition = new Vector2(848, y), Phase = phase } };
+			drag.Update();
+		}
+		AtouchInput.AtouchArray = new Atouch[0];
+		drag.Update();
+		Assert.Equal(-4.5f + 500f / 192f, drag.transform.position.y, 3);
 	}
 
 	[Fact]
@@ -82,6 +95,9 @@ public class AtouchTests
 		var output = LoadAndListen();
 		Scene.Run("down 540 900", "move 540 960", "up 540 960", "frames 12", "down 540 900", "move 600 900", "up 600 900", "frames 12");
 		Assert.Single(Regex.Matches(output.ToString(), "Swipe 0"));
+		// A device touch has no mouse record to remove.
+		AtouchInput.AtouchArray = new[] { new Atouch { FingerId = 2, DeltaPosition = new Vector2(0, 60), Phase = TouchPhase.Ended } };
+		Assert.True(AtouchGestures.SingleFingerSwipe(0, 30));
 	}
 
 	[Fact]
