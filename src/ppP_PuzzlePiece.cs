@@ -54,7 +54,7 @@ public class ppP_PuzzlePiece : MonoBehaviour {
 	}
 	
 	public void TryToStartDragMe (){
-		var StartedOnCollider = opC_To2_Gestures.TouchIdsStartedOnCollider(GetComponent<Collider>());
+		var StartedOnCollider = opC_To2_Gestures.TouchIdsStartedOnCollider(GetComponent<Collider>(), CurrentCamera);
 		if (StartedOnCollider.Length > 0){
 			// When several fingers start on the piece in one frame, only the first one drags.
 			FingerId = StartedOnCollider[0];
@@ -85,7 +85,7 @@ public class ppP_PuzzlePiece : MonoBehaviour {
 		transform.position = ScreenPositionOnZeroZ(Pos) + OffsetDistance;
 	}
 	
-	// A finger id that is no longer present yields a default Touch, whose phase is Began.
+	// A finger id that is no longer present yields a default Touch in its Ended phase, so the drag stops.
 	public Touch FindTouchByFingerId (int FindFingerId){
 		var TheTouches = opC_To2_Global.opC_To2_HandlerScript.Touches;
 		for (var i = 0; i < TheTouches.Length; i++){
@@ -93,7 +93,7 @@ public class ppP_PuzzlePiece : MonoBehaviour {
 				return TheTouches[i];
 			}
 		}
-		return default(Touch);
+		return new Touch { phase = TouchPhase.Ended };
 	}
 	
 	public Vector3 ScreenPositionOnZeroZ (Vector3 ScreenPosition){
