@@ -83,9 +83,9 @@ public class ScrollableSelector : MonoBehaviour
 
         if (Dragging)
         {
-            // A finger that no longer appears yields an Ended Touch, so the drag stops.
+            // A finger that no longer appears yields a Canceled Touch, so the drag stops.
             DraggingTouch = FindTouchByFingerId(FingerId);
-            if (DraggingTouch.phase == TouchPhase.Ended)
+            if (DraggingTouch.phase == TouchPhase.Ended || DraggingTouch.phase == TouchPhase.Canceled)
             {
                 StopDragMe();
             }
@@ -174,13 +174,13 @@ public class ScrollableSelector : MonoBehaviour
         }
     }
     /// <summary>
-    /// Returns a default Touch in its Ended phase when no touch has this finger id.
+    /// Returns a default Touch in its Canceled phase when no touch has this finger id.
     /// </summary>
     public Touch FindTouchByFingerId(int FindFingerId)
     {
         var TheTouches = opC_To2_Global.opC_To2_HandlerScript.Touches;
         Touch TheTouch = new Touch();
-        TheTouch.phase = TouchPhase.Ended;
+        TheTouch.phase = TouchPhase.Canceled;
         for (var i = 0; i < TheTouches.Length; i++)
         {
             if (TheTouches[i].fingerId == FindFingerId)

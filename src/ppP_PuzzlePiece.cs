@@ -43,7 +43,7 @@ public class ppP_PuzzlePiece : MonoBehaviour {
 		}
 		if (Dragging){
 			var TheTouch = FindTouchByFingerId(FingerId);
-			if (TheTouch.phase == TouchPhase.Ended){
+			if (TheTouch.phase == TouchPhase.Ended || TheTouch.phase == TouchPhase.Canceled){
 				StopDragMe();
 			}else{
 				DragMe(TheTouch);
@@ -85,7 +85,7 @@ public class ppP_PuzzlePiece : MonoBehaviour {
 		transform.position = ScreenPositionOnZeroZ(Pos) + OffsetDistance;
 	}
 	
-	// A finger id that is no longer present yields a default Touch in its Ended phase, so the drag stops.
+	// A finger id that is no longer present yields a Canceled Touch, so the drag stops.
 	public Touch FindTouchByFingerId (int FindFingerId){
 		var TheTouches = opC_To2_Global.opC_To2_HandlerScript.Touches;
 		for (var i = 0; i < TheTouches.Length; i++){
@@ -93,7 +93,7 @@ public class ppP_PuzzlePiece : MonoBehaviour {
 				return TheTouches[i];
 			}
 		}
-		return new Touch { phase = TouchPhase.Ended };
+		return new Touch { phase = TouchPhase.Canceled };
 	}
 	
 	public Vector3 ScreenPositionOnZeroZ (Vector3 ScreenPosition){
