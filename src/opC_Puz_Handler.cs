@@ -121,578 +121,544 @@ public class opC_Puz_Handler : MonoBehaviour
 
 		CLASS_Puz_Cordinates  CurrentBoardCordinates = JsonUtility.FromJson<CLASS_Puz_Cordinates>( CurrentBoard.TheJson.text);
 
-		Vector2 Sizew = default(Vector2);
+		Vector2 ScreenSize = default(Vector2);
 
-		float Minw;
+		float MinSide;
 
-		float Ratiow;
+		float Ratio;
 
-		float SizeUnitsw;
+		float SizeUnits;
 
-		float Camheightw = default(float);
+		float CameraHeight = default(float);
 
-		float AspectRatiow;
-
-		// Without a camera Sizew stays zero and Camheightw stays zero, so UnitsToPixelsw below
+		// Without a camera ScreenSize stays zero and CameraHeight stays zero, so UnitsToPixels below
 		// divides by zero and every later position is NaN or infinite.
 		if (TheOrtographicCamera)
 		{
-			Sizew = GlobalVariables.ThePlatformResolutionData.ScreenPixelResolution;
-			Minw = Mathf.Min(Sizew.x , Sizew.y);
-			Ratiow = Minw/ Sizew.y;
-			Camheightw = TheOrtographicCamera.orthographicSize;
-			SizeUnitsw = Camheightw * 2 * Ratiow;
+			ScreenSize = GlobalVariables.ThePlatformResolutionData.ScreenPixelResolution;
+			MinSide = Mathf.Min(ScreenSize.x , ScreenSize.y);
+			Ratio = MinSide/ ScreenSize.y;
+			CameraHeight = TheOrtographicCamera.orthographicSize;
+			SizeUnits = CameraHeight * 2 * Ratio;
 			// Pixels per unit is derived so the board image's width spans the short screen side.
 			// Example: a 1080x1920 screen with orthographicSize 5 gives SizeUnits 10*1080/1920 =
 			// 5.625, so a 1024 px wide board gets about 182 px per unit.
-			PuzzlePixelsPerUnit = CurrentBoardCordinates.VECTOR2_imageSize.x / SizeUnitsw ;
+			PuzzlePixelsPerUnit = CurrentBoardCordinates.VECTOR2_imageSize.x / SizeUnits ;
 		}
 
-		bool IsLandscapew = (Sizew.x > Sizew.y );
+		bool IsLandscape = (ScreenSize.x > ScreenSize.y );
 		// Screen pixels per world unit: half the screen height covers orthographicSize units.
 		// Example: 1920 px high with size 5 gives 192.
-		float UnitsToPixelsw = Sizew.y * 0.5f/ Camheightw;
+		float UnitsToPixels = ScreenSize.y * 0.5f/ CameraHeight;
 
-		float PositionDistancew = 0;
+		float PositionDistance = 0;
 
-		GameObject ABackButtonw = Instantiate(BackButtonPrefab, BackButtonPrefab.transform.position, BackButtonPrefab.transform.rotation);
+		GameObject BackButton = Instantiate(BackButtonPrefab, BackButtonPrefab.transform.position, BackButtonPrefab.transform.rotation);
 
-		ABackButtonw.transform.SetParent( CurrentPuzzle.transform , true);;
+		BackButton.transform.SetParent( CurrentPuzzle.transform , true);
 
-		PositionDistancew = default(float);
 		// The same offset is applied to the back button, board, frame and every piece goal, so all
 		// of them shift together.
-		if (IsLandscapew )
+		if (IsLandscape )
 		{
 			// The board is square to the short side, so this is half the leftover long-side space
 			// in world units. Example: 1920x1080 landscape with size 5 (108 px per unit) gives
 			// 840*0.5/108, about 3.89 units.
-			PositionDistancew = (Sizew.x - Sizew.y)* 0.5f/ UnitsToPixelsw;
+			PositionDistance = (ScreenSize.x - ScreenSize.y)* 0.5f/ UnitsToPixels;
 
-			ENUM_opC_Puz_PuzzlePosition switchw = CurrentImageAndBoardIndexs.PuzzlePosition;
-			if (switchw == ENUM_opC_Puz_PuzzlePosition.LeftOrTop)
+			ENUM_opC_Puz_PuzzlePosition ThePuzzlePosition = CurrentImageAndBoardIndexs.PuzzlePosition;
+			if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.LeftOrTop)
 			{
-				PuzzleOffset = new Vector3(  - PositionDistancew, 0, 0);
+				PuzzleOffset = new Vector3(  - PositionDistance, 0, 0);
 			}
-			else if (switchw == ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter)
+			else if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter)
 			{
 				PuzzleOffset = new Vector3(0, 0, 0);
 			}
-			else if (switchw == ENUM_opC_Puz_PuzzlePosition.RightOrBottom)
+			else if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.RightOrBottom)
 			{
-				PuzzleOffset = new Vector3( PositionDistancew, 0, 0);
+				PuzzleOffset = new Vector3( PositionDistance, 0, 0);
 			}
 		}
 		else
 		{
-			PositionDistancew = (Sizew.y - Sizew.x)* 0.5f/ UnitsToPixelsw;
+			PositionDistance = (ScreenSize.y - ScreenSize.x)* 0.5f/ UnitsToPixels;
 
-			ENUM_opC_Puz_PuzzlePosition switch1w = CurrentImageAndBoardIndexs.PuzzlePosition;
-			if (switch1w == ENUM_opC_Puz_PuzzlePosition.LeftOrTop)
+			ENUM_opC_Puz_PuzzlePosition ThePuzzlePosition = CurrentImageAndBoardIndexs.PuzzlePosition;
+			if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.LeftOrTop)
 			{
-				PuzzleOffset = new Vector3( 0, PositionDistancew, 0);
+				PuzzleOffset = new Vector3( 0, PositionDistance, 0);
 			}
-			else if (switch1w == ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter)
+			else if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter)
 			{
 				PuzzleOffset = new Vector3(0, 0, 0);
 			}
-			else if (switch1w == ENUM_opC_Puz_PuzzlePosition.RightOrBottom)
+			else if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.RightOrBottom)
 			{
-				PuzzleOffset = new Vector3( 0, -PositionDistancew, 0);
+				PuzzleOffset = new Vector3( 0, -PositionDistance, 0);
 			}
 		}
 
-		ABackButtonw.transform.position = ABackButtonw.transform.position + PuzzleOffset;
+		BackButton.transform.position = BackButton.transform.position + PuzzleOffset;
 
-		GameObject BackFrameObjectw = Instantiate( BackgroundPrefab );
+		GameObject BackgroundObject = Instantiate( BackgroundPrefab );
 
-		GameObject BackgroundObjectw = Instantiate( BackgroundPrefab );
+		GameObject FrameObject = Instantiate( BackgroundPrefab );
 
-		BackgroundObjectw.name = CurrentBoardCordinates.STRING_name;
+		FrameObject.name = CurrentBoardCordinates.STRING_name;
 
-		Vector3 ColliderScalew = Vector3.zero;
+		Vector3 ColliderScale = Vector3.zero;
 
-		ColliderScalew.x = CurrentBoardCordinates.VECTOR2_imageSize.x;
+		ColliderScale.x = CurrentBoardCordinates.VECTOR2_imageSize.x;
 
-		ColliderScalew.y = CurrentBoardCordinates.VECTOR2_imageSize.y;
+		ColliderScale.y = CurrentBoardCordinates.VECTOR2_imageSize.y;
 
-		ColliderScalew.z = BackgroundZ;
+		ColliderScale.z = BackgroundZ;
 
 		// Dividing the z component too means the collider depth is BackgroundZ /
 		// PuzzlePixelsPerUnit, not BackgroundZ.
-		ColliderScalew /= PuzzlePixelsPerUnit;
+		ColliderScale /= PuzzlePixelsPerUnit;
 
-		Vector3 WMiddlePositionw = Vector3.zero;
+		Vector3 MiddlePosition = Vector3.zero;
 
-		WMiddlePositionw.z = FrameZ;
+		MiddlePosition.z = FrameZ;
 
-		BackgroundObjectw.transform.position = WMiddlePositionw + PuzzleOffset;
+		FrameObject.transform.position = MiddlePosition + PuzzleOffset;
 
-		// The frame object sits one unit further back than the board and carries the background
-		// material.
-		BackFrameObjectw.transform.position = WMiddlePositionw + new Vector3(0, 0, 1)+ PuzzleOffset;
+		// The background sits one unit behind the frame.
+		BackgroundObject.transform.position = MiddlePosition + new Vector3(0, 0, 1)+ PuzzleOffset;
 		
-		BackgroundObjectw.transform.localScale = ColliderScalew;
+		FrameObject.transform.localScale = ColliderScale;
 
-		BackFrameObjectw.transform.localScale = ColliderScalew;
+		BackgroundObject.transform.localScale = ColliderScale;
 
-		BackgroundObjectw.transform.SetParent( CurrentPuzzle.transform, true );
+		FrameObject.transform.SetParent( CurrentPuzzle.transform, true );
 
-		BackFrameObjectw.transform.SetParent( CurrentPuzzle.transform, true );
+		BackgroundObject.transform.SetParent( CurrentPuzzle.transform, true );
 
 		//Create Material for frame
 
-		Material WFrameMaterialw = new Material( Shader.Find( "Op/MaskedUnlit"));
+		Material FrameMaterial = new Material( Shader.Find( "Op/MaskedUnlit"));
 
-		WFrameMaterialw.SetTexture( "_MainTex", Images[ CurrentImageAndBoardIndexs.ImageIndex ] );
+		FrameMaterial.SetTexture( "_MainTex", Images[ CurrentImageAndBoardIndexs.ImageIndex ] );
 
-		WFrameMaterialw.SetTexture( "_Mask", Boards[ CurrentImageAndBoardIndexs.BoardIndex ].TheAlpha );
+		FrameMaterial.SetTexture( "_Mask", Boards[ CurrentImageAndBoardIndexs.BoardIndex ].TheAlpha );
 
 		// Put material on frame
 		
-		Renderer frameRendererw = BackgroundObjectw.GetComponent("Renderer") as Renderer;
+		Renderer frameRenderer = FrameObject.GetComponent("Renderer") as Renderer;
 		
-		frameRendererw.material = WFrameMaterialw;
+		frameRenderer.material = FrameMaterial;
 
 		//Create material for background
 		
-		Material WBackgroundMaterialw = new Material( Shader.Find( "Mobile/Particles/Alpha Blended"));
+		Material BackgroundMaterial = new Material( Shader.Find( "Mobile/Particles/Alpha Blended"));
 
-		WBackgroundMaterialw.SetTexture( "_MainTex", Backgrounds[ CurrentImageAndBoardIndexs.BackgroundIndex ] );
+		BackgroundMaterial.SetTexture( "_MainTex", Backgrounds[ CurrentImageAndBoardIndexs.BackgroundIndex ] );
 
 		// Put material on background
 		
-		Renderer renderer1w = BackFrameObjectw.GetComponent("Renderer") as Renderer;
+		Renderer backgroundRenderer = BackgroundObject.GetComponent("Renderer") as Renderer;
 		
-		renderer1w.material = WBackgroundMaterialw;
+		backgroundRenderer.material = BackgroundMaterial;
 		
 		//Loop through pieces and create them
 		
-		GameObject ObjectToInstantiatew = null;
+		GameObject ObjectToInstantiate = null;
 
-		CLASS_Puz_Piece PieceToFindw = null;
+		CLASS_Puz_Piece PieceToFind = null;
 
 		// One material per piece atlas, created lazily and shared by every piece from that atlas.
-		Material[] WMaterialsw = new Material[ PieceAtlases.Length ];
+		Material[] AtlasMaterials = new Material[ PieceAtlases.Length ];
 
-		CLASS_Puz_Cordinates[] CordinatesDataw = new  CLASS_Puz_Cordinates[ PieceAtlases.Length ];
+		CLASS_Puz_Cordinates[] CordinatesData = new  CLASS_Puz_Cordinates[ PieceAtlases.Length ];
 		
-		for ( int  iw = 0; iw < PieceAtlases.Length; iw++ ) CordinatesDataw[ iw ] = JsonUtility.FromJson<CLASS_Puz_Cordinates>( PieceAtlases[ iw ].TheJson.text );
+		for ( int  i = 0; i < PieceAtlases.Length; i++ ) CordinatesData[ i ] = JsonUtility.FromJson<CLASS_Puz_Cordinates>( PieceAtlases[ i ].TheJson.text );
 		
-		CLASS_Puz_Piece PiecesToInstantiatew = null;
+		CLASS_Puz_Piece PieceToInstantiate = null;
 		
 		CurrentPuzzlePieceComponents = new ppP_PuzzlePiece[CurrentBoardCordinates.pieces.Length];
 
-		int [] WShuffleListw = new int[CurrentBoardCordinates.pieces.Length];
+		int [] ShuffleList = new int[CurrentBoardCordinates.pieces.Length];
 		
-		for ( int  i2w = 0; i2w < WShuffleListw.Length; i2w++ ) WShuffleListw[ i2w ]= i2w;
+		for ( int  i = 0; i < ShuffleList.Length; i++ ) ShuffleList[ i ]= i;
 		
-		// Shuffling decides which start slot each piece gets. The loop index i3w is the slot, and
-		// IIw is the piece in the board data.
-		opC_H_UtilFunctions.RandomizeBuiltinIntegerArray( WShuffleListw );
+		// Shuffling decides which start slot each piece gets. The loop index Slot is the slot, and
+		// PieceIndex is the piece in the board data.
+		opC_H_UtilFunctions.RandomizeBuiltinIntegerArray( ShuffleList );
 		
-		for ( int  i3w = 0; i3w < CurrentBoardCordinates.pieces.Length; i3w++ )
+		for ( int  Slot = 0; Slot < CurrentBoardCordinates.pieces.Length; Slot++ )
 		{
-			int IIw = WShuffleListw[ i3w ];
+			int PieceIndex = ShuffleList[ Slot ];
 			
-			PiecesToInstantiatew = CurrentBoardCordinates.pieces[ IIw ];
+			PieceToInstantiate = CurrentBoardCordinates.pieces[ PieceIndex ];
 
-			bool  ItemFoundw = false;
+			bool  ItemFound = false;
 			
-			int  Index1w;
-
-			Index1w = default(int);
+			int AtlasIndex = default(int);
 			
-			int  Index2w;
-
-			Index2w = default(int);
+			int EntryIndex = default(int);
 			
 			// A piece is matched to an atlas by pieceId. The first atlas and entry with that id
 			// win, and a piece with no match is skipped entirely.
-			for ( Index1w = 0; Index1w < CordinatesDataw.Length; Index1w++ )
+			for ( AtlasIndex = 0; AtlasIndex < CordinatesData.Length; AtlasIndex++ )
 			{
 
-				for ( Index2w = 0; Index2w < CordinatesDataw[ Index1w].pieces.Length; Index2w++ )
+				for ( EntryIndex = 0; EntryIndex < CordinatesData[ AtlasIndex].pieces.Length; EntryIndex++ )
 				{
 					
-					PieceToFindw = CordinatesDataw[ Index1w].pieces[ Index2w ];
+					PieceToFind = CordinatesData[ AtlasIndex].pieces[ EntryIndex ];
 					
-					if ( PiecesToInstantiatew.pieceId == PieceToFindw.pieceId  )
+					if ( PieceToInstantiate.pieceId == PieceToFind.pieceId  )
 					{
 						
-						ItemFoundw = true;
+						ItemFound = true;
 						
 						break;
 					}
 				}
-				if ( ItemFoundw) break;
+				if ( ItemFound) break;
 			}
 			
-			if ( ItemFoundw )
+			if ( ItemFound )
 			{
-				if ( ! WMaterialsw[Index1w] )
+				if ( ! AtlasMaterials[AtlasIndex] )
 				{
-					WMaterialsw[Index1w] = new Material(  Shader.Find( "Op/MaskedUnlit") );
+					AtlasMaterials[AtlasIndex] = new Material(  Shader.Find( "Op/MaskedUnlit") );
 
-					WMaterialsw[Index1w].SetTexture( "_MainTex", Images[  CurrentImageAndBoardIndexs.ImageIndex ] );
+					AtlasMaterials[AtlasIndex].SetTexture( "_MainTex", Images[  CurrentImageAndBoardIndexs.ImageIndex ] );
 
-					WMaterialsw[Index1w].SetTexture( "_Mask", PieceAtlases[ Index1w ].TheAlpha );
+					AtlasMaterials[AtlasIndex].SetTexture( "_Mask", PieceAtlases[ AtlasIndex ].TheAlpha );
 
 				}
 				
-				ObjectToInstantiatew = Instantiate( PiecePrefab );
+				ObjectToInstantiate = Instantiate( PiecePrefab );
 				
-				Renderer rendererw = ObjectToInstantiatew.GetComponent("Renderer") as Renderer;
+				Renderer pieceRenderer = ObjectToInstantiate.GetComponent("Renderer") as Renderer;
 				
 				// The renderer's material accessor returns a per-renderer copy, so the offsets set
 				// below do not leak into the shared atlas material.
-				rendererw.material = WMaterialsw[Index1w ];
+				pieceRenderer.material = AtlasMaterials[AtlasIndex ];
 				
 				
-				Vector2 SubWorkingsw;
-
-				SubWorkingsw = default(Vector2);
+				Vector2 TextureOffset = default(Vector2);
 				
-				Vector2 ScaleToSetw;
-
-				ScaleToSetw = default(Vector2);
+				Vector2 ScaleToSet = default(Vector2);
 				
-				Vector2 SizeVectorw;
-
-				SizeVectorw = default(Vector2);
+				Vector2 SizeVector = default(Vector2);
 				
-				Vector2 PositionVectorw;
-
-				PositionVectorw = default(Vector2);
+				Vector2 PositionVector = default(Vector2);
 				
-				Vector2 AtlasItemSizew;
-
-				AtlasItemSizew = default(Vector2);
+				Vector2 AtlasItemSize = default(Vector2);
 				
 				//Get Frame dimension data
 				
-				SizeVectorw = CurrentBoardCordinates.VECTOR2_imageSize;
+				SizeVector = CurrentBoardCordinates.VECTOR2_imageSize;
 				
 				//See how big the individual piece is, find the part in the atlas
 				
-				PositionVectorw.x = CurrentBoardCordinates.pieces[ IIw ].piecePosition.left;
+				PositionVector.x = CurrentBoardCordinates.pieces[ PieceIndex ].piecePosition.left;
 				
-				PositionVectorw.y = CurrentBoardCordinates.pieces[ IIw ].piecePosition.top;
+				PositionVector.y = CurrentBoardCordinates.pieces[ PieceIndex ].piecePosition.top;
 				
-				AtlasItemSizew.x = CurrentBoardCordinates.pieces[ IIw ].piecePosition.width;
+				AtlasItemSize.x = CurrentBoardCordinates.pieces[ PieceIndex ].piecePosition.width;
 				
-				AtlasItemSizew.y = CurrentBoardCordinates.pieces[ IIw ].piecePosition.height;
+				AtlasItemSize.y = CurrentBoardCordinates.pieces[ PieceIndex ].piecePosition.height;
 				
 				//Find size of sub section on the atlas, both for puzzle image and mask
 				
-				SubWorkingsw.x = PositionVectorw.x / SizeVectorw.x;
+				TextureOffset.x = PositionVector.x / SizeVector.x;
 				
 				// Texture offsets count from the bottom but layout top counts from the top, so the
 				// row is flipped. Example: an image 1000 high with top 100 and height 200 gives
 				// (1000-100-200)/1000 = 0.7.
-				SubWorkingsw.y = (SizeVectorw.y - PositionVectorw.y - AtlasItemSizew.y) / SizeVectorw.y ;
+				TextureOffset.y = (SizeVector.y - PositionVector.y - AtlasItemSize.y) / SizeVector.y ;
 				
 				//Calculate scales
 				
-				ScaleToSetw.x = AtlasItemSizew.x / SizeVectorw.x;
+				ScaleToSet.x = AtlasItemSize.x / SizeVector.x;
 				
-				ScaleToSetw.y = AtlasItemSizew.y / SizeVectorw.y;
+				ScaleToSet.y = AtlasItemSize.y / SizeVector.y;
 				
 				//Set Scales and offsets on material
 				
-				rendererw.material.SetTextureOffset( "_MainTex", SubWorkingsw );
+				pieceRenderer.material.SetTextureOffset( "_MainTex", TextureOffset );
 				
-				rendererw.material.SetTextureScale( "_MainTex", ScaleToSetw );
+				pieceRenderer.material.SetTextureScale( "_MainTex", ScaleToSet );
 				
 				//Get uv offsets and scales for mask, stuff may be diferent
 				
-				SizeVectorw = CordinatesDataw[ Index1w].VECTOR2_imageSize;
+				SizeVector = CordinatesData[ AtlasIndex].VECTOR2_imageSize;
 				
-				PositionVectorw.x = CordinatesDataw[ Index1w].pieces[ Index2w ].piecePosition.left;
+				PositionVector.x = CordinatesData[ AtlasIndex].pieces[ EntryIndex ].piecePosition.left;
 				
-				PositionVectorw.y = CordinatesDataw[ Index1w].pieces[ Index2w ].piecePosition.top;
+				PositionVector.y = CordinatesData[ AtlasIndex].pieces[ EntryIndex ].piecePosition.top;
 				
-				AtlasItemSizew.x =CordinatesDataw[ Index1w].pieces[ Index2w ].piecePosition.width;
+				AtlasItemSize.x =CordinatesData[ AtlasIndex].pieces[ EntryIndex ].piecePosition.width;
 				
-				AtlasItemSizew.y = CordinatesDataw[ Index1w].pieces[ Index2w ].piecePosition.height;
+				AtlasItemSize.y = CordinatesData[ AtlasIndex].pieces[ EntryIndex ].piecePosition.height;
 				
-				SubWorkingsw.x = PositionVectorw.x / SizeVectorw.x;
+				TextureOffset.x = PositionVector.x / SizeVector.x;
 				
-				SubWorkingsw.y = ( SizeVectorw.y - PositionVectorw.y - AtlasItemSizew.y ) / SizeVectorw.y ;
+				TextureOffset.y = ( SizeVector.y - PositionVector.y - AtlasItemSize.y ) / SizeVector.y ;
 				
-				ScaleToSetw.x = AtlasItemSizew.x / SizeVectorw.x;
+				ScaleToSet.x = AtlasItemSize.x / SizeVector.x;
 				
-				ScaleToSetw.y = AtlasItemSizew.y / SizeVectorw.y;
+				ScaleToSet.y = AtlasItemSize.y / SizeVector.y;
 				
-				rendererw.material.SetTextureOffset("_Mask", SubWorkingsw);
+				pieceRenderer.material.SetTextureOffset("_Mask", TextureOffset);
 				
-				rendererw.material.SetTextureScale("_Mask", ScaleToSetw);
-				
-				
-				ObjectToInstantiatew.name = PiecesToInstantiatew.pieceId;
+				pieceRenderer.material.SetTextureScale("_Mask", ScaleToSet);
 				
 				
-				float GameSpaceXw;
-
-				GameSpaceXw = default(float);
+				ObjectToInstantiate.name = PieceToInstantiate.pieceId;
 				
-				float GameSpaceYw;
-
-				GameSpaceYw = default(float);
 				
-				float PieceCountw = CurrentBoardCordinates.pieces.Length;
+				float GameSpaceX = default(float);
 				
-				Vector3 StartPositioninz = Vector3.zero;
+				float GameSpaceY = default(float);
+				
+				float PieceCount = CurrentBoardCordinates.pieces.Length;
+				
+				Vector3 PieceStartPosition = Vector3.zero;
 				
 				// Spread the depth from PiecesMinZ to PiecesMaxZ by slot so pieces do not share a
 				// depth. Example: slot 5 of 10 with the defaults -2 and -8 gives z = -5.
-				StartPositioninz.z = PiecesMinZ+(PiecesMaxZ-PiecesMinZ)*(i3w/PieceCountw);
+				PieceStartPosition.z = PiecesMinZ+(PiecesMaxZ-PiecesMinZ)*(Slot/PieceCount);
 				
-				float Scale1Xw;
-
-				Scale1Xw = default(float);
+				float Scale1X = default(float);
 				
-				float Scale2Xw;
-
-				Scale2Xw = default(float);
+				float Scale2X = default(float);
 				
-				float MinimumScalew;
-
-				MinimumScalew = default(float);
+				float MinimumScale = default(float);
 				
-				Vector3 Scale = new Vector3(PiecesToInstantiatew.piecePosition.width, PiecesToInstantiatew.piecePosition.height, 1) / PuzzlePixelsPerUnit;
+				Vector3 Scale = new Vector3(PieceToInstantiate.piecePosition.width, PieceToInstantiate.piecePosition.height, 1) / PuzzlePixelsPerUnit;
 
-				float Scale1Yw;
-
-				Scale1Yw = default(float);
+				float Scale1Y = default(float);
 				
-				float Scale2Yw;
-
-				Scale2Yw = default(float);
+				float Scale2Y = default(float);
 				
-				float MinimumScale1w;
+				float MinimumScale1 = default(float);
 
-				MinimumScale1w = default(float);
-
-				if ( IsLandscapew)
+				if ( IsLandscape)
 				{
-					PositionDistancew = (Sizew.x - Sizew.y)* 0.5f/ UnitsToPixelsw;
+					PositionDistance = (ScreenSize.x - ScreenSize.y)* 0.5f/ UnitsToPixels;
 
-					ENUM_opC_Puz_PuzzlePosition switch2w = CurrentImageAndBoardIndexs.PuzzlePosition;
-					if (switch2w == ENUM_opC_Puz_PuzzlePosition.LeftOrTop)
+					ENUM_opC_Puz_PuzzlePosition ThePuzzlePosition = CurrentImageAndBoardIndexs.PuzzlePosition;
+					if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.LeftOrTop)
 					{
-						GameSpaceXw = ((Sizew.x - Sizew.y)*0.25f);
-						// Two candidate columns are averaged, and i3w%2 alternates pieces between
+						GameSpaceX = ((ScreenSize.x - ScreenSize.y)*0.25f);
+						// Two candidate columns are averaged, and Slot%2 alternates pieces between
 						// an inner and an outer column in the side strip.
-						Scale2Xw = ((((Sizew.x*0.5f)-GameSpaceXw) - (GameSpaceXw*2*(i3w%2)))/UnitsToPixelsw);
+						Scale2X = ((((ScreenSize.x*0.5f)-GameSpaceX) - (GameSpaceX*2*(Slot%2)))/UnitsToPixels);
 						
 						
-						GameSpaceXw = ((Sizew.x - Sizew.y)/3);
-						Scale1Xw = ((((Sizew.x*0.5f)-GameSpaceXw) - (GameSpaceXw*(i3w%2)))/UnitsToPixelsw);
-						StartPositioninz.x = Mathf.Lerp(Scale2Xw, Scale1Xw, 0.5f);
+						GameSpaceX = ((ScreenSize.x - ScreenSize.y)/3);
+						Scale1X = ((((ScreenSize.x*0.5f)-GameSpaceX) - (GameSpaceX*(Slot%2)))/UnitsToPixels);
+						PieceStartPosition.x = Mathf.Lerp(Scale2X, Scale1X, 0.5f);
 						
-						GameSpaceYw = Sizew.y/(PieceCountw+1);
-						StartPositioninz.y = (0-(Sizew.y*0.5f)+ (GameSpaceYw*(i3w+1)))/UnitsToPixelsw;
+						GameSpaceY = ScreenSize.y/(PieceCount+1);
+						PieceStartPosition.y = (0-(ScreenSize.y*0.5f)+ (GameSpaceY*(Slot+1)))/UnitsToPixels;
 						
 						//Get Scale for bigger
 						
-						Scale1Xw = ((Sizew.x - Sizew.y)*0.5f/UnitsToPixelsw)/Scale.x;
+						Scale1X = ((ScreenSize.x - ScreenSize.y)*0.5f/UnitsToPixels)/Scale.x;
 						
-						Scale2Yw = ((GameSpaceYw*2)/UnitsToPixelsw)/Scale.y;
+						Scale2Y = ((GameSpaceY*2)/UnitsToPixels)/Scale.y;
 						
-						MinimumScalew = Mathf.Min(Scale1Xw,Scale2Yw);
+						MinimumScale = Mathf.Min(Scale1X,Scale2Y);
 						
-						MinimumScalew *= CalculatedStartScaleFactor;
+						MinimumScale *= CalculatedStartScaleFactor;
 
 						// PieceStartScaleFactor only ever shrinks, and it persists on the
 						// component. After one dense puzzle it stays small until it is reset, for
 						// example by opC_Puz_WriteToHandler.
-						PieceStartScaleFactor = Mathf.Min(MinimumScalew, PieceStartScaleFactor);
+						PieceStartScaleFactor = Mathf.Min(MinimumScale, PieceStartScaleFactor);
 						
 					}
-					else if (switch2w == ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter)
+					else if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter)
 					{
 						//Middle
-						GameSpaceXw = ((Sizew.x - Sizew.y)*0.25f);
+						GameSpaceX = ((ScreenSize.x - ScreenSize.y)*0.25f);
 						
 						// Middle layout splits pieces across both sides, so each column holds
 						// ceil(count/2) pieces. Even slots go right and odd slots go left.
-						GameSpaceYw = Sizew.y/Mathf.Ceil((PieceCountw*0.5f));
+						GameSpaceY = ScreenSize.y/Mathf.Ceil((PieceCount*0.5f));
 						
-						StartPositioninz.x = ((Sizew.x*0.5f)-GameSpaceXw)/UnitsToPixelsw;
+						PieceStartPosition.x = ((ScreenSize.x*0.5f)-GameSpaceX)/UnitsToPixels;
 						
-						if ( (i3w%2)==1)
-							StartPositioninz.x = -StartPositioninz.x;
+						if ( (Slot%2)==1)
+							PieceStartPosition.x = -PieceStartPosition.x;
 						
-						StartPositioninz.y = ( 0-(Sizew.y*0.5f) + (GameSpaceYw*(Mathf.Floor(i3w *0.5f)+0.5f) ))/UnitsToPixelsw;
+						PieceStartPosition.y = ( 0-(ScreenSize.y*0.5f) + (GameSpaceY*(Mathf.Floor(Slot *0.5f)+0.5f) ))/UnitsToPixels;
 						
 						//Get Scale for bigger
 						
-						Scale1Xw = ((((Sizew.x-Sizew.y)*0.5f)/UnitsToPixelsw)/Scale.x);
+						Scale1X = ((((ScreenSize.x-ScreenSize.y)*0.5f)/UnitsToPixels)/Scale.x);
 						
-						Scale2Yw = (GameSpaceYw / UnitsToPixelsw) / Scale.y;
+						Scale2Y = (GameSpaceY / UnitsToPixels) / Scale.y;
 						
-						MinimumScalew  = Mathf.Min(Scale1Xw , Scale2Yw);
+						MinimumScale  = Mathf.Min(Scale1X , Scale2Y);
 						
-						MinimumScalew = MinimumScalew*CalculatedStartScaleFactor;
+						MinimumScale = MinimumScale*CalculatedStartScaleFactor;
 						
-						PieceStartScaleFactor = Mathf.Min(MinimumScalew,PieceStartScaleFactor);
+						PieceStartScaleFactor = Mathf.Min(MinimumScale,PieceStartScaleFactor);
 						
 					}
-					else if (switch2w == ENUM_opC_Puz_PuzzlePosition.RightOrBottom)
+					else if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.RightOrBottom)
 					{
 						
-						GameSpaceXw = ((Sizew.x - Sizew.y)*0.25f);
+						GameSpaceX = ((ScreenSize.x - ScreenSize.y)*0.25f);
 						
-						Scale2Xw = (((Sizew.x*0.5f)-GameSpaceXw) -(GameSpaceXw*2*(i3w%2)))/UnitsToPixelsw;
+						Scale2X = (((ScreenSize.x*0.5f)-GameSpaceX) -(GameSpaceX*2*(Slot%2)))/UnitsToPixels;
 						
 						
-						GameSpaceXw = ((Sizew.x-Sizew.y)/3);
+						GameSpaceX = ((ScreenSize.x-ScreenSize.y)/3);
 						
-						Scale1Xw = (((Sizew.x*0.5f)-GameSpaceXw) -(GameSpaceXw*(i3w%2)))/UnitsToPixelsw ;
+						Scale1X = (((ScreenSize.x*0.5f)-GameSpaceX) -(GameSpaceX*(Slot%2)))/UnitsToPixels ;
 						
-						StartPositioninz.x = - (Mathf.Lerp(Scale2Xw,Scale1Xw, 0.5f));
+						PieceStartPosition.x = - (Mathf.Lerp(Scale2X,Scale1X, 0.5f));
 						
-						GameSpaceYw = Sizew.y/(PieceCountw+1);
+						GameSpaceY = ScreenSize.y/(PieceCount+1);
 
-						StartPositioninz.y = (0-(Sizew.y*0.5f)+ (GameSpaceYw*(i3w+1)))/UnitsToPixelsw;
+						PieceStartPosition.y = (0-(ScreenSize.y*0.5f)+ (GameSpaceY*(Slot+1)))/UnitsToPixels;
 						
 						
 						//Get Scale for bigger
 						
-						Scale1Xw= (((Sizew.x-Sizew.y)*0.5f)/UnitsToPixelsw)/Scale.x;
+						Scale1X= (((ScreenSize.x-ScreenSize.y)*0.5f)/UnitsToPixels)/Scale.x;
 						
-						Scale2Yw = ((GameSpaceYw*2)/UnitsToPixelsw)/Scale.y;
+						Scale2Y = ((GameSpaceY*2)/UnitsToPixels)/Scale.y;
 						
-						MinimumScalew= Mathf.Min(Scale1Xw,Scale2Yw);
+						MinimumScale= Mathf.Min(Scale1X,Scale2Y);
 						
-						MinimumScalew = MinimumScalew*CalculatedStartScaleFactor;
+						MinimumScale = MinimumScale*CalculatedStartScaleFactor;
 						
-						PieceStartScaleFactor = Mathf.Min(MinimumScalew,PieceStartScaleFactor);
+						PieceStartScaleFactor = Mathf.Min(MinimumScale,PieceStartScaleFactor);
 						
 					}
 				}
 				else
 				{
-					PositionDistancew = (Sizew.y - Sizew.x)* 0.5f/ UnitsToPixelsw;
+					PositionDistance = (ScreenSize.y - ScreenSize.x)* 0.5f/ UnitsToPixels;
 					
 					// It is Portrait
-					ENUM_opC_Puz_PuzzlePosition switch3w = CurrentImageAndBoardIndexs.PuzzlePosition;
-					if (switch3w == ENUM_opC_Puz_PuzzlePosition.LeftOrTop)
+					ENUM_opC_Puz_PuzzlePosition ThePuzzlePosition = CurrentImageAndBoardIndexs.PuzzlePosition;
+					if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.LeftOrTop)
 					{
 						
-						GameSpaceYw = ((Sizew.y-Sizew.x)*0.25f);
+						GameSpaceY = ((ScreenSize.y-ScreenSize.x)*0.25f);
 						
-						Scale2Yw = (((Sizew.y*0.5f)-GameSpaceYw) -(GameSpaceYw*2*(i3w%2)))/UnitsToPixelsw;
+						Scale2Y = (((ScreenSize.y*0.5f)-GameSpaceY) -(GameSpaceY*2*(Slot%2)))/UnitsToPixels;
 						
-						GameSpaceYw = ((Sizew.y-Sizew.x)/3);
+						GameSpaceY = ((ScreenSize.y-ScreenSize.x)/3);
 						
-						Scale1Yw = (((Sizew.y*0.5f)-GameSpaceYw) -(GameSpaceYw*(i3w%2)))/UnitsToPixelsw ;
+						Scale1Y = (((ScreenSize.y*0.5f)-GameSpaceY) -(GameSpaceY*(Slot%2)))/UnitsToPixels ;
 						
-						StartPositioninz.y = - (Mathf.Lerp(Scale2Yw,Scale1Yw, 0.5f));
+						PieceStartPosition.y = - (Mathf.Lerp(Scale2Y,Scale1Y, 0.5f));
 						
-						GameSpaceXw = Sizew.x/(PieceCountw+1);
+						GameSpaceX = ScreenSize.x/(PieceCount+1);
 						
-						StartPositioninz.x = (0-(Sizew.x*0.5f) + (GameSpaceXw*(i3w+1)))/UnitsToPixelsw;
+						PieceStartPosition.x = (0-(ScreenSize.x*0.5f) + (GameSpaceX*(Slot+1)))/UnitsToPixels;
 						
 						//Get Scale for bigger
 						
-						Scale1Yw= (((Sizew.y-Sizew.x)*0.5f)/UnitsToPixelsw)/Scale.y;
+						Scale1Y= (((ScreenSize.y-ScreenSize.x)*0.5f)/UnitsToPixels)/Scale.y;
 						
-						Scale2Xw = ((GameSpaceXw*2)/UnitsToPixelsw)/Scale.x;
+						Scale2X = ((GameSpaceX*2)/UnitsToPixels)/Scale.x;
 						
-						MinimumScale1w= Mathf.Min(Scale1Yw,Scale2Xw);
+						MinimumScale1= Mathf.Min(Scale1Y,Scale2X);
 						
-						MinimumScale1w = MinimumScale1w*CalculatedStartScaleFactor;
+						MinimumScale1 = MinimumScale1*CalculatedStartScaleFactor;
 						
-						PieceStartScaleFactor = Mathf.Min(MinimumScale1w,PieceStartScaleFactor);
+						PieceStartScaleFactor = Mathf.Min(MinimumScale1,PieceStartScaleFactor);
 						
 					}
-					else if (switch3w == ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter)
+					else if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.MiddleOrCenter)
 					{
 						// Middle
-						GameSpaceYw = ((Sizew.y-Sizew.x)*0.25f);
+						GameSpaceY = ((ScreenSize.y-ScreenSize.x)*0.25f);
 						
-						GameSpaceXw = Sizew.x/Mathf.Ceil((PieceCountw*0.5f));
+						GameSpaceX = ScreenSize.x/Mathf.Ceil((PieceCount*0.5f));
 						
-						StartPositioninz.y = ((Sizew.y*0.5f)-GameSpaceYw)/UnitsToPixelsw;
+						PieceStartPosition.y = ((ScreenSize.y*0.5f)-GameSpaceY)/UnitsToPixels;
 						
-						if ( (i3w%2)==1)
-							StartPositioninz.y = -StartPositioninz.y;
+						if ( (Slot%2)==1)
+							PieceStartPosition.y = -PieceStartPosition.y;
 						
-						StartPositioninz.x =  (0-(Sizew.x*0.5f)+ (GameSpaceXw*(Mathf.Floor(i3w*0.5f)+0.5f)))/UnitsToPixelsw;
+						PieceStartPosition.x =  (0-(ScreenSize.x*0.5f)+ (GameSpaceX*(Mathf.Floor(Slot*0.5f)+0.5f)))/UnitsToPixels;
 						
 						// Scale for Bigger
 						
-						Scale1Xw= (GameSpaceXw/UnitsToPixelsw)/Scale.x;
+						Scale1X= (GameSpaceX/UnitsToPixels)/Scale.x;
 						
-						Scale2Yw = (((Sizew.y-Sizew.x)*0.5f)/UnitsToPixelsw)/Scale.y;
+						Scale2Y = (((ScreenSize.y-ScreenSize.x)*0.5f)/UnitsToPixels)/Scale.y;
 						
-						MinimumScale1w= Mathf.Min(Scale1Xw,Scale2Yw);
+						MinimumScale1= Mathf.Min(Scale1X,Scale2Y);
 						
-						MinimumScale1w = MinimumScale1w*CalculatedStartScaleFactor;
+						MinimumScale1 = MinimumScale1*CalculatedStartScaleFactor;
 						
-						PieceStartScaleFactor = Mathf.Min(MinimumScale1w,PieceStartScaleFactor);
+						PieceStartScaleFactor = Mathf.Min(MinimumScale1,PieceStartScaleFactor);
 					}
-					else if (switch3w == ENUM_opC_Puz_PuzzlePosition.RightOrBottom)
+					else if (ThePuzzlePosition == ENUM_opC_Puz_PuzzlePosition.RightOrBottom)
 					{
-						GameSpaceYw = ((Sizew.y-Sizew.x)*0.25f);
+						GameSpaceY = ((ScreenSize.y-ScreenSize.x)*0.25f);
 						
-						Scale2Yw = (((Sizew.y*0.5f)-GameSpaceYw) -(GameSpaceYw*2*(i3w%2)))/UnitsToPixelsw;
+						Scale2Y = (((ScreenSize.y*0.5f)-GameSpaceY) -(GameSpaceY*2*(Slot%2)))/UnitsToPixels;
 						
-						GameSpaceYw = ((Sizew.y-Sizew.x)/3);
+						GameSpaceY = ((ScreenSize.y-ScreenSize.x)/3);
 
-						Scale1Yw = (((Sizew.y*0.5f)-GameSpaceYw) -(GameSpaceYw*(i3w%2)))/UnitsToPixelsw ;
+						Scale1Y = (((ScreenSize.y*0.5f)-GameSpaceY) -(GameSpaceY*(Slot%2)))/UnitsToPixels ;
 						
-						StartPositioninz.y =  Mathf.Lerp(Scale2Yw,Scale1Yw, 0.5f);
+						PieceStartPosition.y =  Mathf.Lerp(Scale2Y,Scale1Y, 0.5f);
 						
-						GameSpaceXw = Sizew.x/(PieceCountw+1);
+						GameSpaceX = ScreenSize.x/(PieceCount+1);
 						
-						StartPositioninz.x =  (0-(Sizew.x*0.5f)+ (GameSpaceXw*(i3w+1)))/UnitsToPixelsw;
+						PieceStartPosition.x =  (0-(ScreenSize.x*0.5f)+ (GameSpaceX*(Slot+1)))/UnitsToPixels;
 						
 						// Get Scale for Bigger
 						
-						Scale1Yw= (((Sizew.y-Sizew.x)*0.5f)/UnitsToPixelsw)/Scale.y;
+						Scale1Y= (((ScreenSize.y-ScreenSize.x)*0.5f)/UnitsToPixels)/Scale.y;
 						
-						Scale2Xw= ((GameSpaceXw*2)/UnitsToPixelsw)/Scale.x;
+						Scale2X= ((GameSpaceX*2)/UnitsToPixels)/Scale.x;
 						
-						MinimumScale1w= Mathf.Min(Scale1Yw,Scale2Xw);
+						MinimumScale1= Mathf.Min(Scale1Y,Scale2X);
 						
-						MinimumScale1w = MinimumScale1w*CalculatedStartScaleFactor;
+						MinimumScale1 = MinimumScale1*CalculatedStartScaleFactor;
 						
-						PieceStartScaleFactor = Mathf.Min(MinimumScale1w,PieceStartScaleFactor);
+						PieceStartScaleFactor = Mathf.Min(MinimumScale1,PieceStartScaleFactor);
 					}
 				}
 
 				// The goal is the piece centre in board pixels, with y flipped, converted to units
 				// and measured from the board's top-left corner, which is -half width and +half
 				// height.
-				Vector3 PositionToSetw = new Vector3(PiecesToInstantiatew.piecePosition.center.x , -PiecesToInstantiatew.piecePosition.center.y , i3w )/ PuzzlePixelsPerUnit + new Vector3( -ColliderScalew.x ,  ColliderScalew.y , ColliderScalew.z )*0.5f;
+				Vector3 PositionToSet = new Vector3(PieceToInstantiate.piecePosition.center.x , -PieceToInstantiate.piecePosition.center.y , Slot )/ PuzzlePixelsPerUnit + new Vector3( -ColliderScale.x ,  ColliderScale.y , ColliderScale.z )*0.5f;
 				
-				PositionToSetw.z = StartPositioninz.z;
+				PositionToSet.z = PieceStartPosition.z;
 				
-				PositionToSetw = PositionToSetw + PuzzleOffset;
+				PositionToSet = PositionToSet + PuzzleOffset;
 				
-				ppP_PuzzlePiece ppPuzzlePiecew = ObjectToInstantiatew.GetComponent("ppP_PuzzlePiece") as ppP_PuzzlePiece;
+				ppP_PuzzlePiece ThePuzzlePiece = ObjectToInstantiate.GetComponent("ppP_PuzzlePiece") as ppP_PuzzlePiece;
 				
-				if ( ppPuzzlePiecew) 
+				if ( ThePuzzlePiece) 
 				{
 					// An entry stays null if the prefab lacks ppP_PuzzlePiece. It also stays null
 					// if the piece was skipped, and CheckIfPuzzleFinished then passes over it.
-					CurrentPuzzlePieceComponents[i3w ] = ppPuzzlePiecew;
+					CurrentPuzzlePieceComponents[Slot ] = ThePuzzlePiece;
 					
-					ppPuzzlePiecew.GoalPosition = PositionToSetw ;
+					ThePuzzlePiece.GoalPosition = PositionToSet ;
 					
-					ppPuzzlePiecew.StartPosition = StartPositioninz;
+					ThePuzzlePiece.StartPosition = PieceStartPosition;
 					
-					ppPuzzlePiecew.TheLocalScale = Scale;
+					ThePuzzlePiece.TheLocalScale = Scale;
 					
-					ppPuzzlePiecew.StartScaleFactor = PieceStartScaleFactor;
+					ThePuzzlePiece.StartScaleFactor = PieceStartScaleFactor;
 					
-					ppPuzzlePiecew.Init();
+					ThePuzzlePiece.Init();
 				}
 				
-				ObjectToInstantiatew.transform.SetParent( CurrentPuzzle.transform , true);
+				ObjectToInstantiate.transform.SetParent( CurrentPuzzle.transform , true);
 			}
 		}
 	}
@@ -703,36 +669,36 @@ public class opC_Puz_Handler : MonoBehaviour
 	/// </summary>
 	public virtual void  CheckIfPuzzleFinished()
 	{
-		bool  PuzzleFinishedw = true;
+		bool  PuzzleFinished = true;
 		
 		// Loop through pieces and see what is missing
 		
-		for ( int  iw = 0; iw < CurrentPuzzlePieceComponents.Length; iw++ )
+		for ( int  i = 0; i < CurrentPuzzlePieceComponents.Length; i++ )
 		{
 			// One misplaced piece is enough to stop, so the rest are not checked. A slot left empty
 			// holds no piece to place.
-			if ( CurrentPuzzlePieceComponents[iw] && ! CurrentPuzzlePieceComponents[iw].RightPosition )
+			if ( CurrentPuzzlePieceComponents[i] && ! CurrentPuzzlePieceComponents[i].RightPosition )
 			{
-				PuzzleFinishedw = false;
+				PuzzleFinished = false;
 				
 				break;
 			}
 			
 		}
 		
-		if ( PuzzleFinishedw )
+		if ( PuzzleFinished )
 		{
-			GameObject InstantiatedFinishObjectw = Instantiate( InstantiateOnFinish );
+			GameObject InstantiatedFinishObject = Instantiate( InstantiateOnFinish );
 			
-			InstantiatedFinishObjectw.transform.SetParent( CurrentPuzzle.transform , true);
+			InstantiatedFinishObject.transform.SetParent( CurrentPuzzle.transform , true);
 			
-			opC_H_BroadCastTriggerId BroadeastTriggerIdw = GetComponent(typeof(opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
+			opC_H_BroadCastTriggerId BroadcastTriggerId = GetComponent(typeof(opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
 			
-			if ( BroadeastTriggerIdw ) BroadeastTriggerIdw.BroadcastToChildren();
+			if ( BroadcastTriggerId ) BroadcastTriggerId.BroadcastToChildren();
 			
-			opC_H_SendMessageTriggerId SendMessageTriggerIdw = GetComponent(typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
+			opC_H_SendMessageTriggerId SendMessageTriggerId = GetComponent(typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
 			
-			if ( SendMessageTriggerIdw ) SendMessageTriggerIdw.SendMessageToTargets();
+			if ( SendMessageTriggerId ) SendMessageTriggerId.SendMessageToTargets();
 		}
 
 	}
