@@ -37,12 +37,11 @@ public class AtouchInput : MonoBehaviour
 	public virtual void PrintTouches()
 	{
 		Atouch atouch = null;
-		int num = 0;
 		if (AtouchArray.Length == 0)
 		{
 			return;
 		}
-		atouch = AtouchArray[num];
+		atouch = AtouchArray[0];
 		TextString = RuntimeServices.op_Addition(TextString, RuntimeServices.op_Addition(" F : ", DebugFrame));
 		TextString = RuntimeServices.op_Addition(TextString, RuntimeServices.op_Addition(" Id : ", atouch.FingerId));
 		TextString = RuntimeServices.op_Addition(TextString, RuntimeServices.op_Addition(" Pos : ", atouch.ThePosition));
@@ -57,14 +56,14 @@ public class AtouchInput : MonoBehaviour
 
 	public virtual Atouch ConvertTouchToAtouch(Touch TheTouch)
 	{
-		Atouch val = new Atouch();
-		val.FingerId = TheTouch.fingerId;
-		val.ThePosition = TheTouch.position;
-		val.DeltaPosition = TheTouch.deltaPosition;
-		val.DeltaTime = TheTouch.deltaTime;
-		val.TapCount = TheTouch.tapCount;
-		val.Phase = TheTouch.phase;
-		return val;
+		Atouch TheAtouch = new Atouch();
+		TheAtouch.FingerId = TheTouch.fingerId;
+		TheAtouch.ThePosition = TheTouch.position;
+		TheAtouch.DeltaPosition = TheTouch.deltaPosition;
+		TheAtouch.DeltaTime = TheTouch.deltaTime;
+		TheAtouch.TapCount = TheTouch.tapCount;
+		TheAtouch.Phase = TheTouch.phase;
+		return TheAtouch;
 	}
 
 	/// <summary>
@@ -73,98 +72,89 @@ public class AtouchInput : MonoBehaviour
 	public virtual int FindMouseAtouchInMouseAtouchArray(int Id, MouseAtouch[] TheMouseAtouchArray)
 	{
 		int result = -1;
-		int num = -1;
-		MouseAtouch[] array = TheMouseAtouchArray;
-		int num2 = 0;
-		int num3 = array.Length;
-		while (num2 < num3)
+		int index = -1;
+		int i = 0;
+		int length = TheMouseAtouchArray.Length;
+		while (i < length)
 		{
-			num++;
-			MouseAtouch val2 = array[num2];
-			if (Id == val2.FingerId)
+			index++;
+			if (Id == TheMouseAtouchArray[i].FingerId)
 			{
-				result = num;
+				result = index;
 				break;
 			}
-			num2++;
+			i++;
 		}
 		return result;
 	}
 
 	public virtual void ExtendMouseAtouchArrayLengthByOne()
 	{
-		MouseAtouch[] array = new MouseAtouch[Extensions.get_length(MouseAtouchArray)];
-		int num = -1;
-		int num2 = 0;
-		MouseAtouch[] mouseAtouchArray = MouseAtouchArray;
-		int num3 = mouseAtouchArray.Length;
-		while (num2 < num3)
+		MouseAtouch[] copy = new MouseAtouch[Extensions.get_length(MouseAtouchArray)];
+		int index = -1;
+		int i = 0;
+		int length = MouseAtouchArray.Length;
+		while (i < length)
 		{
-			num++;
-			MouseAtouch val3 = mouseAtouchArray[num2];
-			array[num] = val3;
-			num2++;
+			index++;
+			copy[index] = MouseAtouchArray[i];
+			i++;
 		}
-		num = -1;
+		index = -1;
 		MouseAtouchArray = new MouseAtouch[Extensions.get_length(MouseAtouchArray) + 1];
-		int num4 = 0;
-		MouseAtouch[] array2 = array;
-		int num5 = array2.Length;
-		while (num4 < num5)
+		int j = 0;
+		int copyLength = copy.Length;
+		while (j < copyLength)
 		{
-			num++;
-			MouseAtouch val4 = array2[num4];
-			MouseAtouchArray[num] = val4;
-			num4++;
+			index++;
+			MouseAtouchArray[index] = copy[j];
+			j++;
 		}
 	}
 
 	public static void RemoveByIndexFromMouseAtouchArray(int Index)
 	{
-		MouseAtouch[] array = new MouseAtouch[Extensions.get_length(MouseAtouchArray)];
-		int num = -1;
-		int num2 = 0;
-		MouseAtouch[] array2 = MouseAtouchArray;
-		int num3 = array2.Length;
-		while (num2 < num3)
+		MouseAtouch[] copy = new MouseAtouch[Extensions.get_length(MouseAtouchArray)];
+		int index = -1;
+		int i = 0;
+		int length = MouseAtouchArray.Length;
+		while (i < length)
 		{
-			num++;
-			MouseAtouch val3 = array2[num2];
-			array[num] = val3;
-			num2++;
+			index++;
+			copy[index] = MouseAtouchArray[i];
+			i++;
 		}
-		int num4 = 0;
+		int shift = 0;
 		// The array shrinks by one. Entries after Index shift down by one, so stored indices above
 		// Index go stale.
 		MouseAtouchArray = new MouseAtouch[Extensions.get_length(MouseAtouchArray) - 1];
-		num = -1;
-		int num5 = 0;
-		MouseAtouch[] array3 = array;
-		int num6 = array3.Length;
-		while (num5 < num6)
+		index = -1;
+		int j = 0;
+		int copyLength = copy.Length;
+		while (j < copyLength)
 		{
-			num++;
-			if (num == Index)
+			index++;
+			if (index == Index)
 			{
-				num4 = -1;
+				shift = -1;
 			}
 			else
 			{
-				MouseAtouchArray[num + num4] = array3[num5];
+				MouseAtouchArray[index + shift] = copy[j];
 			}
-			num5++;
+			j++;
 		}
 	}
 
 	public virtual bool IntExistsInArray(int FindInt, UnityScript.Lang.Array InArray)
 	{
-		string text = null;
+		string ItemText = null;
 		// Ids are compared as text because the UnityScript array holds boxed values.
-		string text2 = RuntimeServices.op_Addition(FindInt, string.Empty);
+		string FindText = RuntimeServices.op_Addition(FindInt, string.Empty);
 		for (int i = 0; i < InArray.length; i++)
 		{
-			text = RuntimeServices.op_Addition(InArray[i], string.Empty);
-			if (text2 == text)
+			ItemText = RuntimeServices.op_Addition(InArray[i], string.Empty);
+			if (FindText == ItemText)
 			{
 				return true;
 			}
@@ -174,143 +164,142 @@ public class AtouchInput : MonoBehaviour
 
 	public virtual void UpdateAtouchArrayWithMouseTouches(MouseTouch[] MouseTouches)
 	{
-		UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array UpdatedIndices = new UnityScript.Lang.Array();
 		Debug.Log(MouseAtouchArray);
-		MouseTouch[] array2 = MouseTouches;
-		int num = 0;
-		int num2 = array2.Length;
-		while (num < num2)
+		int touchIndex = 0;
+		int touchCount = MouseTouches.Length;
+		while (touchIndex < touchCount)
 		{
-			MouseTouch val = array2[num];
-			int num3 = FindMouseAtouchInMouseAtouchArray(val.Id, MouseAtouchArray);
+			MouseTouch mouseTouch = MouseTouches[touchIndex];
+			int recordIndex = FindMouseAtouchInMouseAtouchArray(mouseTouch.Id, MouseAtouchArray);
 			// A new id grows the array by one and the record is written to the last slot.
-			if (Extensions.get_length(MouseAtouchArray) == 0 || num3 == -1)
+			if (Extensions.get_length(MouseAtouchArray) == 0 || recordIndex == -1)
 			{
 				ExtendMouseAtouchArrayLengthByOne();
 			}
-			MouseAtouch val2 = new MouseAtouch();
-			val2.FingerId = val.Id;
-			val2.ThePosition = val.ThePosition;
-			MouseAtouch val3 = null;
-			float num4 = default(float);
-			if (num3 > -1)
+			MouseAtouch newRecord = new MouseAtouch();
+			newRecord.FingerId = mouseTouch.Id;
+			newRecord.ThePosition = mouseTouch.ThePosition;
+			MouseAtouch oldRecord = null;
+			float distance = default(float);
+			if (recordIndex > -1)
 			{
-				val3 = MouseAtouchArray[num3];
-				num4 = Vector2.Distance(val2.ThePosition, val3.ThePosition);
+				oldRecord = MouseAtouchArray[recordIndex];
+				distance = Vector2.Distance(newRecord.ThePosition, oldRecord.ThePosition);
 			}
 			// A press is treated as the same touch only when it is within DoubleTapMaxDistance
 			// pixels of the stored position. Otherwise it starts fresh with timing reset.
-			if (num3 > -1 && (val3.Phase != TouchPhase.Ended || !(num4 >= AtouchSettings.DoubleTapMaxDistance)))
+			if (recordIndex > -1 && (oldRecord.Phase != TouchPhase.Ended || !(distance >= AtouchSettings.DoubleTapMaxDistance)))
 			{
-				val2.LastUpdateAtTime = val3.LastUpdateAtTime;
-				if (val3.ThePosition != val2.ThePosition)
+				newRecord.LastUpdateAtTime = oldRecord.LastUpdateAtTime;
+				if (oldRecord.ThePosition != newRecord.ThePosition)
 				{
-					val2.DeltaTime = Time.time - val2.LastUpdateAtTime;
-					val2.LastUpdateAtTime = Time.time;
-					val2.DeltaPosition = val2.ThePosition - val3.ThePosition;
-					val2.Phase = TouchPhase.Moved;
+					newRecord.DeltaTime = Time.time - newRecord.LastUpdateAtTime;
+					newRecord.LastUpdateAtTime = Time.time;
+					newRecord.DeltaPosition = newRecord.ThePosition - oldRecord.ThePosition;
+					newRecord.Phase = TouchPhase.Moved;
 				}
 				else
 				{
-					val2.Phase = TouchPhase.Stationary;
+					newRecord.Phase = TouchPhase.Stationary;
 				}
-				if (val2.Phase != val3.Phase)
+				if (newRecord.Phase != oldRecord.Phase)
 				{
-					val2.DeltaTime = Time.time - val2.LastUpdateAtTime;
-					val2.LastUpdateAtTime = Time.time;
+					newRecord.DeltaTime = Time.time - newRecord.LastUpdateAtTime;
+					newRecord.LastUpdateAtTime = Time.time;
 				}
 				// A press that follows an Ended record counts one more tap, which is how double
 				// taps are detected.
-				val2.TapCount = ((val3.Phase != TouchPhase.Ended) ? val3.TapCount : (val3.TapCount + 1));
+				newRecord.TapCount = ((oldRecord.Phase != TouchPhase.Ended) ? oldRecord.TapCount : (oldRecord.TapCount + 1));
 			}
 			else
 			{
-				num3 = Extensions.get_length(MouseAtouchArray) - 1;
-				val2.DeltaTime = Time.time - val2.LastUpdateAtTime;
-				val2.LastUpdateAtTime = Time.time;
+				recordIndex = Extensions.get_length(MouseAtouchArray) - 1;
+				newRecord.DeltaTime = Time.time - newRecord.LastUpdateAtTime;
+				newRecord.LastUpdateAtTime = Time.time;
 			}
-			MouseAtouchArray[num3] = val2;
-			array.Push(num3);
-			num++;
+			MouseAtouchArray[recordIndex] = newRecord;
+			UpdatedIndices.Push(recordIndex);
+			touchIndex++;
 		}
-		MouseAtouch val4 = null;
+		MouseAtouch record = null;
 		for (int i = 0; i < Extensions.get_length(MouseAtouchArray); i++)
 		{
-			val4 = MouseAtouchArray[i];
-			if (val4.Phase == TouchPhase.Ended)
+			record = MouseAtouchArray[i];
+			if (record.Phase == TouchPhase.Ended)
 			{
-				val4.IsActive = false;
+				record.IsActive = false;
 			}
 			// An ended record is removed once RemoveInactiveTapAfter seconds pass without an
 			// update. With 0.2 seconds, a release followed by a press within 0.2 seconds keeps the
 			// tap count.
-			if (!val4.IsActive && !(Time.time - val4.LastUpdateAtTime <= AtouchSettings.RemoveInactiveTapAfter))
+			if (!record.IsActive && !(Time.time - record.LastUpdateAtTime <= AtouchSettings.RemoveInactiveTapAfter))
 			{
 				RemoveByIndexFromMouseAtouchArray(i);
 			}
 			// A record not seen this frame is marked Ended. Its tap count drops to 0 if it was
 			// held over SetTapCountToZeroAfter seconds or had moved, so a drag or a long press is
 			// not a tap.
-			if (!IntExistsInArray(val4.FingerId, array) && val4.Phase != TouchPhase.Ended && val4.IsActive)
+			if (!IntExistsInArray(record.FingerId, UpdatedIndices) && record.Phase != TouchPhase.Ended && record.IsActive)
 			{
-				val4.DeltaTime = Time.time - val4.LastUpdateAtTime;
-				if (val4.DeltaTime > AtouchSettings.SetTapCountToZeroAfter || !Mathf.Approximately(val4.DeltaPosition.x, (float)0) || !Mathf.Approximately(val4.DeltaPosition.y, (float)0))
+				record.DeltaTime = Time.time - record.LastUpdateAtTime;
+				if (record.DeltaTime > AtouchSettings.SetTapCountToZeroAfter || !Mathf.Approximately(record.DeltaPosition.x, 0f) || !Mathf.Approximately(record.DeltaPosition.y, 0f))
 				{
-					val4.TapCount = 0;
+					record.TapCount = 0;
 				}
-				val4.LastUpdateAtTime = Time.time;
-				val4.Phase = TouchPhase.Ended;
+				record.LastUpdateAtTime = Time.time;
+				record.Phase = TouchPhase.Ended;
 			}
 		}
 	}
 
 	public virtual void CollectAtouches()
 	{
-		int num = default(int);
+		int touchCount = default(int);
 		if (UseMouse)
 		{
-			MouseTouch[] array = new MouseTouch[0];
+			MouseTouch[] mouseTouches = new MouseTouch[0];
 			// The left mouse button acts as a single touch with finger id 0.
 			if (Input.GetMouseButton(0))
 			{
 				Vector3 mousePosition = Input.mousePosition;
-				Vector2 val2 = new Vector2(mousePosition.x, mousePosition.y);
-				num = 1;
-				MouseTouch val = new MouseTouch();
-				switch (num)
+				Vector2 position = new Vector2(mousePosition.x, mousePosition.y);
+				touchCount = 1;
+				MouseTouch mouseTouch = new MouseTouch();
+				switch (touchCount)
 				{
 				case 1:
-					array = new MouseTouch[num];
-					val = new MouseTouch();
-					val.Id = 0;
-					val.ThePosition = val2;
-					array[0] = val;
+					mouseTouches = new MouseTouch[touchCount];
+					mouseTouch = new MouseTouch();
+					mouseTouch.Id = 0;
+					mouseTouch.ThePosition = position;
+					mouseTouches[0] = mouseTouch;
 					break;
 				}
 			}
-			UpdateAtouchArrayWithMouseTouches(array);
+			UpdateAtouchArrayWithMouseTouches(mouseTouches);
 			AtouchArray = System.Array.ConvertAll(System.Array.FindAll(MouseAtouchArray, t => t.IsActive),
 				t => new Atouch { FingerId = t.FingerId, ThePosition = t.ThePosition, DeltaPosition = t.DeltaPosition, DeltaTime = t.DeltaTime, TapCount = t.TapCount, Phase = t.Phase });
 			return;
 		}
 		// In touch mode AtouchArray is rebuilt every frame from Input.touches. In mouse mode it
 		// gets a copy of each live record of MouseAtouchArray, so an Ended record shows on one frame.
-		num = Input.touchCount;
-		AtouchArray = new Atouch[num];
-		if (num == 0)
+		touchCount = Input.touchCount;
+		AtouchArray = new Atouch[touchCount];
+		if (touchCount == 0)
 		{
 			return;
 		}
-		int num2 = 0;
+		int index = 0;
 		Touch[] touches = Input.touches;
-		int num3 = 0;
-		int num4 = touches.Length;
-		while (num3 < num4)
+		int i = 0;
+		int length = touches.Length;
+		while (i < length)
 		{
-			Touch val3 = touches[num3];
-			AtouchArray[num2] = ConvertTouchToAtouch(val3);
-			num2++;
-			num3++;
+			Touch touch = touches[i];
+			AtouchArray[index] = ConvertTouchToAtouch(touch);
+			index++;
+			i++;
 		}
 	}
 
