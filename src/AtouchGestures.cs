@@ -23,16 +23,15 @@ public class AtouchGestures : MonoBehaviour
 		for (int i = 0; i < Extensions.get_length(AtouchInput.AtouchArray); i++)
 		{
 			atouch = AtouchInput.AtouchArray[i];
-			Vector2 thePosition = atouch.ThePosition;
 			if (atouch.Phase == TouchPhase.Ended)
 			{
-				float num = Vector2.Distance(Vector2.zero, atouch.DeltaPosition);
-				float num2 = Vector2.Angle(Vector2.up, atouch.DeltaPosition);
-				num2 *= Mathf.Sign(atouch.DeltaPosition.x);
+				float distance = Vector2.Distance(Vector2.zero, atouch.DeltaPosition);
+				float angle = Vector2.Angle(Vector2.up, atouch.DeltaPosition);
+				angle *= Mathf.Sign(atouch.DeltaPosition.x);
 				// A swipe counts only on an Ended touch whose signed angle from up is within the
 				// precision of SwipeAngle and whose travel is over 3 pixels. Angles are negative
 				// to the left.
-				if (!(num2 - SwipeAngle >= SwipeAnglePrecision) && !(num2 - SwipeAngle <= 0f - SwipeAnglePrecision) && !(num <= (float)3))
+				if (!(angle - SwipeAngle >= SwipeAnglePrecision) && !(angle - SwipeAngle <= -SwipeAnglePrecision) && !(distance <= 3f))
 				{
 					// The matched mouse record is removed, found in MouseAtouchArray by its finger id
 					// (a device touch has none there). AtouchArray keeps the entry for this frame, as
@@ -77,7 +76,7 @@ public class AtouchGestures : MonoBehaviour
 	public static int TouchIdHitColliderOnPhase(Collider HitCollider, TouchPhase TheTouchPhase)
 	{
 		Ray ray = default(Ray);
-		RaycastHit val = default(RaycastHit);
+		RaycastHit hit = default(RaycastHit);
 		float screenRayLength = AtouchSettings.ScreenRayLength;
 		Atouch atouch = null;
 		for (int i = 0; i < Extensions.get_length(AtouchInput.AtouchArray); i++)
@@ -86,7 +85,7 @@ public class AtouchGestures : MonoBehaviour
 			if (atouch.Phase == TheTouchPhase)
 			{
 				ray = Camera.main.ScreenPointToRay(atouch.ThePosition);
-				if (HitCollider.Raycast(ray, out val, screenRayLength))
+				if (HitCollider.Raycast(ray, out hit, screenRayLength))
 				{
 					// Returns the finger id of the first touch in the phase whose screen ray hits
 					// the collider within ScreenRayLength, or -1 if none does.
@@ -99,14 +98,12 @@ public class AtouchGestures : MonoBehaviour
 
 	public static bool SingleTapOnCollider(Collider HitCollider)
 	{
-		int tapCount = 1;
-		return TapOnCollider(tapCount, HitCollider);
+		return TapOnCollider(1, HitCollider);
 	}
 
 	public static bool DoubleTapOnCollider(Collider HitCollider)
 	{
-		int tapCount = 2;
-		return TapOnCollider(tapCount, HitCollider);
+		return TapOnCollider(2, HitCollider);
 	}
 
 	public static bool TapOnCollider(int TapCount, Collider HitCollider)
@@ -131,14 +128,12 @@ public class AtouchGestures : MonoBehaviour
 
 	public static bool SingleTapInsideRect(Rect TapAreaRect)
 	{
-		int tapCount = 1;
-		return TapInsideRect(tapCount, TapAreaRect);
+		return TapInsideRect(1, TapAreaRect);
 	}
 
 	public static bool DoubleTapInsideRect(Rect TapAreaRect)
 	{
-		int tapCount = 2;
-		return TapInsideRect(tapCount, TapAreaRect);
+		return TapInsideRect(2, TapAreaRect);
 	}
 
 	public static bool TapInsideRect(int TapCount, Rect TapAreaRect)
@@ -151,14 +146,14 @@ public class AtouchGestures : MonoBehaviour
 		for (int i = 0; i < Extensions.get_length(AtouchInput.AtouchArray); i++)
 		{
 			atouch = AtouchInput.AtouchArray[i];
-			Vector2 val = atouch.ThePosition;
+			Vector2 thePosition = atouch.ThePosition;
 			if (AtouchSettings.ReverseInputYaxisOnRectContians)
 			{
 				// Touch y counts up from the bottom while GUI rects count down from the top, so y
 				// is flipped before Contains.
-				val.y = (float)Screen.height - val.y;
+				thePosition.y = Screen.height - thePosition.y;
 			}
-			if (TapAreaRect.Contains(val) && atouch.Phase == TouchPhase.Ended && atouch.TapCount == TapCount)
+			if (TapAreaRect.Contains(thePosition) && atouch.Phase == TouchPhase.Ended && atouch.TapCount == TapCount)
 			{
 				return true;
 			}
@@ -177,26 +172,25 @@ public class AtouchGestures : MonoBehaviour
 			return new MouseTouch[0];
 		}
 		Atouch atouch = null;
-		MouseTouch val = null;
+		MouseTouch mouseTouch = null;
 		UnityScript.Lang.Array FoundTouchesArray = new UnityScript.Lang.Array();
 		for (int i = 0; i < Extensions.get_length(AtouchInput.AtouchArray); i++)
 		{
 			atouch = AtouchInput.AtouchArray[i];
-			val = new MouseTouch();
+			mouseTouch = new MouseTouch();
 			Vector2 thePosition = atouch.ThePosition;
 			if (AtouchSettings.ReverseInputYaxisOnRectContians)
 			{
-				thePosition.y = (float)Screen.height - thePosition.y;
+				thePosition.y = Screen.height - thePosition.y;
 			}
 			if (TapAreaRect.Contains(thePosition))
 			{
-				val.Id = atouch.FingerId;
-				val.ThePosition = thePosition;
-				FoundTouchesArray.Push(val);
+				mouseTouch.Id = atouch.FingerId;
+				mouseTouch.ThePosition = thePosition;
+				FoundTouchesArray.Push(mouseTouch);
 			}
 		}
-		MouseTouch[] result = FoundTouchesArray.ToBuiltin(typeof(MouseTouch)) as MouseTouch[];
-		return result;
+		return FoundTouchesArray.ToBuiltin(typeof(MouseTouch)) as MouseTouch[];
 	}
 
 	public virtual void Main()

@@ -22,8 +22,8 @@ public class AtouchSettings : MonoBehaviour
 		RemoveInactiveTapAfter = 0.2f;
 		SetTapCountToZeroAfter = 0.7f;
 		ReverseInputYaxisOnRectContians = true;
-		ScreenRayLength = (float)1000;
-		DoubleTapMaxDistance = (float)10;
+		ScreenRayLength = 1000f;
+		DoubleTapMaxDistance = 10f;
 	}
 
 	public virtual void Main()
