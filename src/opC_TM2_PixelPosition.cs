@@ -61,11 +61,11 @@ public class opC_TM2_PixelPosition : MonoBehaviour
 		IsInitiated = true;
 		// Seeds PixelPosition from the current world position so the first Execute does not jump
 		// the object, e.g. x 2.5 at 16 pixels per unit gives 40.
-		int pixelsPerUnit = global::opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
+		int pixelsPerUnit = opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
 		if (ConvertInitPixelPosition)
 		{
-			PixelPosition.x = base.transform.position.x * (float)pixelsPerUnit;
-			PixelPosition.y = base.transform.position.y * (float)pixelsPerUnit;
+			PixelPosition.x = base.transform.position.x * pixelsPerUnit;
+			PixelPosition.y = base.transform.position.y * pixelsPerUnit;
 		}
 		if (ExecuteOnInit)
 		{
@@ -82,32 +82,32 @@ public class opC_TM2_PixelPosition : MonoBehaviour
 			return;
 		}
 		Log("Execute");
-		int pixelsPerUnit = global::opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
+		int pixelsPerUnit = opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
 		Vector3 position = base.transform.position;
 		// Only PixelPosition is read here, so moving the transform by other means is overwritten
 		// every frame.
-		Vector3 val = PixelPosition;
+		Vector3 snappedPosition = PixelPosition;
 		switch (ProcessPixelPosition)
 		{
 		case ENUM_TM2_ProcessFloat.Original:
 			break;
 		case ENUM_TM2_ProcessFloat.Round:
-			val.x = Mathf.Round(val.x);
-			val.y = Mathf.Round(val.y);
+			snappedPosition.x = Mathf.Round(snappedPosition.x);
+			snappedPosition.y = Mathf.Round(snappedPosition.y);
 			break;
 		case ENUM_TM2_ProcessFloat.Ceil:
-			val.x = Mathf.Ceil(val.x);
-			val.y = Mathf.Ceil(val.y);
+			snappedPosition.x = Mathf.Ceil(snappedPosition.x);
+			snappedPosition.y = Mathf.Ceil(snappedPosition.y);
 			break;
 		case ENUM_TM2_ProcessFloat.Floor:
-			val.x = Mathf.Floor(val.x);
-			val.y = Mathf.Floor(val.y);
+			snappedPosition.x = Mathf.Floor(snappedPosition.x);
+			snappedPosition.y = Mathf.Floor(snappedPosition.y);
 			break;
 		}
 		// Snapped pixel coordinates are divided back into world units, e.g. 37.6 rounds to 38, and
 		// at 16 pixels per unit that gives 2.375. Z is kept from the current position.
-		float x = val.x / ((float)pixelsPerUnit * 1f);
-		float y = val.y / ((float)pixelsPerUnit * 1f);
+		float x = snappedPosition.x / pixelsPerUnit;
+		float y = snappedPosition.y / pixelsPerUnit;
 		base.transform.position = new Vector3(x, y, position.z);
 	}
 

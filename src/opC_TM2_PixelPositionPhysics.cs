@@ -61,11 +61,11 @@ public class opC_TM2_PixelPositionPhysics : MonoBehaviour
 		IsInitiated = true;
 		// Seeds PixelPosition from the current world position so the body is not pulled away on
 		// the first step.
-		int pixelsPerUnit = global::opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
+		int pixelsPerUnit = opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
 		if (ConvertInitPixelPosition)
 		{
-			PixelPosition.x = base.transform.position.x * (float)pixelsPerUnit;
-			PixelPosition.y = base.transform.position.y * (float)pixelsPerUnit;
+			PixelPosition.x = base.transform.position.x * pixelsPerUnit;
+			PixelPosition.y = base.transform.position.y * pixelsPerUnit;
 		}
 		if (ExecuteOnInit)
 		{
@@ -80,34 +80,34 @@ public class opC_TM2_PixelPositionPhysics : MonoBehaviour
 			return;
 		}
 		Log("Execute");
-		int pixelsPerUnit = global::opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
+		int pixelsPerUnit = opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
 		Vector3 position = base.transform.position;
-		Vector3 val = PixelPosition;
+		Vector3 snappedPosition = PixelPosition;
 		switch (ProcessPixelPosition)
 		{
 		case ENUM_TM2_ProcessFloat.Original:
 			break;
 		case ENUM_TM2_ProcessFloat.Round:
-			val.x = Mathf.Round(val.x);
-			val.y = Mathf.Round(val.y);
+			snappedPosition.x = Mathf.Round(snappedPosition.x);
+			snappedPosition.y = Mathf.Round(snappedPosition.y);
 			break;
 		case ENUM_TM2_ProcessFloat.Ceil:
-			val.x = Mathf.Ceil(val.x);
-			val.y = Mathf.Ceil(val.y);
+			snappedPosition.x = Mathf.Ceil(snappedPosition.x);
+			snappedPosition.y = Mathf.Ceil(snappedPosition.y);
 			break;
 		case ENUM_TM2_ProcessFloat.Floor:
-			val.x = Mathf.Floor(val.x);
-			val.y = Mathf.Floor(val.y);
+			snappedPosition.x = Mathf.Floor(snappedPosition.x);
+			snappedPosition.y = Mathf.Floor(snappedPosition.y);
 			break;
 		}
 		// The target is computed exactly as in the direct version, but the body is pushed toward
 		// it instead of placed there.
-		float x = val.x / ((float)pixelsPerUnit * 1f);
-		float y = val.y / ((float)pixelsPerUnit * 1f);
+		float x = snappedPosition.x / pixelsPerUnit;
+		float y = snappedPosition.y / pixelsPerUnit;
 		// The force is a velocity change that replaces the body's velocity with the remaining
 		// offset, so the body closes the gap without passing it. A Rigidbody must be on the same
 		// object.
-		Rigidbody rigidbody = (Rigidbody)((Component)this).GetComponent(typeof(Rigidbody));
+		Rigidbody rigidbody = (Rigidbody)GetComponent(typeof(Rigidbody));
 		rigidbody.AddForce(new Vector3(x, y, position.z) - position - rigidbody.velocity, ForceMode.VelocityChange);
 	}
 

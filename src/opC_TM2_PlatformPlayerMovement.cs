@@ -78,7 +78,7 @@ public class opC_TM2_PlatformPlayerMovement : MonoBehaviour
 		Log("Init");
 		IsInitiated = true;
 		StartPosition = base.transform.position;
-		TheCharacterController = (CharacterController)((Component)this).GetComponent(typeof(CharacterController));
+		TheCharacterController = (CharacterController)GetComponent(typeof(CharacterController));
 		if (ExecuteOnInit)
 		{
 			Execute();
@@ -107,12 +107,9 @@ public class opC_TM2_PlatformPlayerMovement : MonoBehaviour
 
 	public virtual void SetZAxisToOriginal()
 	{
-		float z = StartPosition.z;
 		Vector3 position = base.transform.position;
-		float num = z;
-		position.z = num;
-		Vector3 position2;
-		base.transform.position = position2 = position;
+		position.z = StartPosition.z;
+		base.transform.position = position;
 	}
 
 	public virtual void FixedUpdate()
@@ -124,7 +121,7 @@ public class opC_TM2_PlatformPlayerMovement : MonoBehaviour
 	{
 		TheVelocity.x += opC_GPI_Global.RawInputHorizontal * HorizontalAcceleration;
 		TheVelocity.x *= TheGrip;
-		TheVelocity.y += 0f - TheGravity;
+		TheVelocity.y -= TheGravity;
 		// AirTime counts physics steps since the last grounded check and is the only measure of a
 		// long fall.
 		AirTime++;
@@ -143,7 +140,7 @@ public class opC_TM2_PlatformPlayerMovement : MonoBehaviour
 			}
 			else
 			{
-				TheVelocity.y = 0f - TheGravity;
+				TheVelocity.y = -TheGravity;
 			}
 			AirTime = 0;
 		}

@@ -92,27 +92,26 @@ public class opC_TM2_TextureSprite : MonoBehaviour
 
 	public virtual void DrawTextureSprite()
 	{
-		float num = global::opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
-		float num2 = ImageSize.y / num;
-		Vector2 val = new Vector2(0f, 0f);
-		val.x = TextureOrigin.x / ImageSize.x;
+		float pixelsPerUnit = opC_TM2_Global.opC_TM2_TileMapHandlerScript.PixelsPerUnit;
+		float imageHeightInUnits = ImageSize.y / pixelsPerUnit;
+		Vector2 textureOffset = new Vector2(0f, 0f);
+		textureOffset.x = TextureOrigin.x / ImageSize.x;
 		// The UV y offset is measured from the bottom, so the rect's top-based origin is flipped.
 		// For example, a 16 pixel tile at y 0 in 1024 gives (1024-0-16)/1024 = 0.984375.
-		val.y = (ImageSize.y - TextureOrigin.y - TextureSize.y) / ImageSize.y;
-		Vector2 val2 = Vector2.zero;
-		val2.x = TextureSize.x / ImageSize.x;
-		val2.y = TextureSize.y / ImageSize.y;
-		((Component)this).GetComponent<Renderer>().material.mainTextureScale = val2;
-		((Component)this).GetComponent<Renderer>().material.SetTextureOffset("_MainTex", val);
-		Vector3 val3 = default(Vector3);
+		textureOffset.y = (ImageSize.y - TextureOrigin.y - TextureSize.y) / ImageSize.y;
+		Vector2 textureScale = Vector2.zero;
+		textureScale.x = TextureSize.x / ImageSize.x;
+		textureScale.y = TextureSize.y / ImageSize.y;
+		GetComponent<Renderer>().material.mainTextureScale = textureScale;
+		GetComponent<Renderer>().material.SetTextureOffset("_MainTex", textureOffset);
 		// World size equals pixel size divided by pixels per unit: the share of the image's width
 		// or height times that side in units. At 16 pixels per unit, 16/1024 times 1024/16 gives
 		// 1 unit.
-		val3 = new Vector3(val2.x * ImageSize.x / ImageSize.y, val2.y, 1f) * num2;
-		base.transform.localScale = val3;
+		Vector3 spriteScale = new Vector3(textureScale.x * ImageSize.x / ImageSize.y, textureScale.y, 1f) * imageHeightInUnits;
+		base.transform.localScale = spriteScale;
 		// Origin (0.5,0.5) centres the quad. Other values shift it by the fraction of its size,
 		// with y growing downward.
-		base.transform.localPosition = new Vector3(val3.x * Origin.x - val3.x * 0.5f, (0f - val3.y) * Origin.y + val3.y * 0.5f, 0f);
+		base.transform.localPosition = new Vector3(spriteScale.x * Origin.x - spriteScale.x * 0.5f, -spriteScale.y * Origin.y + spriteScale.y * 0.5f, 0f);
 	}
 
 	public virtual void Main()
