@@ -17,9 +17,9 @@ public class AddGameObjectToInstantiateToChildUiButtonInstantiateOnClick : MonoB
 								// DoAppend picks AppendGameObjectsToInstantiate over
 								// AddGameObjectsToInstantiate for every object in the list.
 								if (DoAppend)
-										((UiButtonInstantiateOnClick)TheUiButtonInstantiateOnClickScriptComponents [k]).AppendGameObjectsToInstantiate (TheGameObjectsToInstantiate [i]);
+										TheUiButtonInstantiateOnClickScriptComponents [k].AppendGameObjectsToInstantiate (TheGameObjectsToInstantiate [i]);
 								else
-										((UiButtonInstantiateOnClick)TheUiButtonInstantiateOnClickScriptComponents [k]).AddGameObjectsToInstantiate (TheGameObjectsToInstantiate [i]);
+										TheUiButtonInstantiateOnClickScriptComponents [k].AddGameObjectsToInstantiate (TheGameObjectsToInstantiate [i]);
 						}
 
 				}

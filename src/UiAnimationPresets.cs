@@ -35,23 +35,23 @@ public class UiAnimationPresets : MonoBehaviour {
 				var MyAnimation = Instantiate(Ui.UiAnimations[i].ThePrefab, Vector3.zero, Quaternion.identity) as GameObject;
 				MyAnimation.transform.SetParent(this.gameObject.transform, false);
 
-				var MyUiAnimatePosition = (UiAnimatePosition)MyAnimation.GetComponent(typeof(UiAnimatePosition)) as UiAnimatePosition;
+				var MyUiAnimatePosition = MyAnimation.GetComponent(typeof(UiAnimatePosition)) as UiAnimatePosition;
 				if (MyUiAnimatePosition)
 					MyUiAnimatePosition.SetGameObjectToAnimate(this.gameObject);
-				var MyUiAnimateScale = (UiAnimateScale)MyAnimation.GetComponent(typeof(UiAnimateScale)) as UiAnimateScale;
+				var MyUiAnimateScale = MyAnimation.GetComponent(typeof(UiAnimateScale)) as UiAnimateScale;
 				if (MyUiAnimateScale)
 					MyUiAnimateScale.SetGameObjectToAnimate(this.gameObject);
-				var MyUiAnimateCanvasGroupAlpha = (UiAnimateCanvasGroupAlpha)MyAnimation.GetComponent(typeof(UiAnimateCanvasGroupAlpha)) as UiAnimateCanvasGroupAlpha;
+				var MyUiAnimateCanvasGroupAlpha = MyAnimation.GetComponent(typeof(UiAnimateCanvasGroupAlpha)) as UiAnimateCanvasGroupAlpha;
 				if (MyUiAnimateCanvasGroupAlpha)
 					MyUiAnimateCanvasGroupAlpha.SetGameObjectToAnimate(this.gameObject);
-				var MyUiAnimateRotation = (UiAnimateRotation)MyAnimation.GetComponent(typeof(UiAnimateRotation)) as UiAnimateRotation;
+				var MyUiAnimateRotation = MyAnimation.GetComponent(typeof(UiAnimateRotation)) as UiAnimateRotation;
 				if (MyUiAnimateRotation)
 					MyUiAnimateRotation.SetGameObjectToAnimate(this.gameObject);
 				
 				GameObject[] TheGameObjectsToDestroy = null;
 				// Hands this object to the prefab's destroy helper, so the animated element is
 				// removed along with it.
-				var MyOpC_H_InstantiateDestroy = (opC_H_InstantiateDestroy)MyAnimation.GetComponent(typeof(opC_H_InstantiateDestroy)) as opC_H_InstantiateDestroy;
+				var MyOpC_H_InstantiateDestroy = MyAnimation.GetComponent(typeof(opC_H_InstantiateDestroy)) as opC_H_InstantiateDestroy;
 				if (MyOpC_H_InstantiateDestroy){
 					TheGameObjectsToDestroy = new GameObject[1];
 					TheGameObjectsToDestroy[0] = this.gameObject;

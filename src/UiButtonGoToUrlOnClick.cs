@@ -70,10 +70,10 @@ public class UiButtonGoToUrlOnClick : MonoBehaviour {
 		Application.OpenURL(TheUrl);
 
 		// Sibling trigger components fire only after the URL call.
-		var MyOpC_H_BroadCastTriggerId = (opC_H_BroadCastTriggerId)GetComponent (typeof(opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
+		var MyOpC_H_BroadCastTriggerId = GetComponent (typeof(opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
 		if (MyOpC_H_BroadCastTriggerId)
 			MyOpC_H_BroadCastTriggerId.BroadcastToChildren();
-		var MyOpC_H_SendMessageTriggerId = (opC_H_SendMessageTriggerId)GetComponent (typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
+		var MyOpC_H_SendMessageTriggerId = GetComponent (typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
 		if (MyOpC_H_SendMessageTriggerId)
 			MyOpC_H_SendMessageTriggerId.SendMessageToTargets();
 	}

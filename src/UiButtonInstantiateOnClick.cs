@@ -106,17 +106,17 @@ public class UiButtonInstantiateOnClick : MonoBehaviour {
 		if (InstantiateDelayPrefab && UseInstantiateDelayPrefab){
 			TempGameObject = Instantiate(InstantiateDelayPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 			
-			TempBroadCast = (opC_H_BroadCastTriggerId)TempGameObject.GetComponent(typeof (opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
+			TempBroadCast = TempGameObject.GetComponent(typeof (opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
 			// Targets are copied only into helpers that opt in through DoAddFromUiHandler; any
 			// others keep their own lists.
 			if (TempBroadCast && TempBroadCast.DoAddFromUiHandler)
 				TempBroadCast.BroadcastToGameObjects = BroadcastToGameObjects;
 			
-			TempSendMessage = (opC_H_SendMessageTriggerId)TempGameObject.GetComponent (typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
+			TempSendMessage = TempGameObject.GetComponent (typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
 			if (TempSendMessage && TempSendMessage.DoAddFromUiHandler)
 				TempSendMessage.SendMessageToGameObjects = SendMessageToGameObjects;
 			
-			var TempUiInstantiateDelay = (UiInstantiateDelay)TempGameObject.GetComponent (typeof(UiInstantiateDelay)) as UiInstantiateDelay;
+			var TempUiInstantiateDelay = TempGameObject.GetComponent (typeof(UiInstantiateDelay)) as UiInstantiateDelay;
 			if (TempUiInstantiateDelay){
 				TempUiInstantiateDelay.TheGameObjectsToInstantiate = TheGameObjectsToInstantiate;
 				TempUiInstantiateDelay.BroadcastToGameObjects = BroadcastToGameObjects;
@@ -127,11 +127,11 @@ public class UiButtonInstantiateOnClick : MonoBehaviour {
 				// Spawned objects are not parented, so they appear at the world origin.
 				TempGameObject = Instantiate(TheGameObjectsToInstantiate[i], Vector3.zero, Quaternion.identity) as GameObject;
 				
-				TempBroadCast = (opC_H_BroadCastTriggerId)TempGameObject.GetComponent (typeof(opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
+				TempBroadCast = TempGameObject.GetComponent (typeof(opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
 				if (TempBroadCast && TempBroadCast.DoAddFromUiHandler)
 					TempBroadCast.BroadcastToGameObjects = BroadcastToGameObjects;
 				
-				TempSendMessage = (opC_H_SendMessageTriggerId)TempGameObject.GetComponent (typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
+				TempSendMessage = TempGameObject.GetComponent (typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
 				if (TempSendMessage && TempSendMessage.DoAddFromUiHandler)
 					TempSendMessage.SendMessageToGameObjects = SendMessageToGameObjects;
 			}
@@ -139,10 +139,10 @@ public class UiButtonInstantiateOnClick : MonoBehaviour {
 
 		// This button's own trigger components fire after all spawning, so the new objects already
 		// exist when the messages go out.
-		var MyOpC_H_BroadCastTriggerId = (opC_H_BroadCastTriggerId)GetComponent (typeof(opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
+		var MyOpC_H_BroadCastTriggerId = GetComponent (typeof(opC_H_BroadCastTriggerId)) as opC_H_BroadCastTriggerId;
 		if (MyOpC_H_BroadCastTriggerId)
 			MyOpC_H_BroadCastTriggerId.BroadcastToChildren();
-		var MyOpC_H_SendMessageTriggerId = (opC_H_SendMessageTriggerId)GetComponent (typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
+		var MyOpC_H_SendMessageTriggerId = GetComponent (typeof(opC_H_SendMessageTriggerId)) as opC_H_SendMessageTriggerId;
 		if (MyOpC_H_SendMessageTriggerId)
 			MyOpC_H_SendMessageTriggerId.SendMessageToTargets();
 	}

@@ -9,7 +9,7 @@ public class UiFullscreenImage :MonoBehaviour {
 		
 	public void Awake ()
 	{
-		var SelfRectTransform = (RectTransform)GetComponent (typeof(RectTransform)) as RectTransform;
+		var SelfRectTransform = GetComponent (typeof(RectTransform)) as RectTransform;
 		float MaxScreenDirection = Mathf.Max (Screen.width, Screen.height);
 		
 		SelfRectTransform.anchoredPosition = Vector2.zero;
