@@ -95,10 +95,10 @@ public class opC_To2_Handler : MonoBehaviour
 	/// </summary>
 	public virtual void UpdateMouseHistory()
 	{
-		// A MouseHistoryLength of zero or less makes num at most 0, and writing slot 0 then
-		// throws.
-		int num = Mathf.Min(MouseHistoryLength, MouseHistory.Length + 1);
-		CLASS_to2_MouseInput[] array = new CLASS_to2_MouseInput[num];
+		// A MouseHistoryLength of zero or less makes historyLength at most 0, and writing slot 0
+		// then throws.
+		int historyLength = Mathf.Min(MouseHistoryLength, MouseHistory.Length + 1);
+		CLASS_to2_MouseInput[] array = new CLASS_to2_MouseInput[historyLength];
 		Log(array.Length);
 		array[0] = new CLASS_to2_MouseInput();
 		array[0].mousePresent = Input.mousePresent;
@@ -118,23 +118,23 @@ public class opC_To2_Handler : MonoBehaviour
 		array[0].MouseButtonDown[2] = Input.GetMouseButtonDown(2);
 		array[0].MouseButtonUp[2] = Input.GetMouseButtonUp(2);
 		array[0].UpdateTime = Time.time;
-		for (int i = 1; i < num; i++)
+		for (int i = 1; i < historyLength; i++)
 			array[i] = MouseHistory[i - 1];
 		MouseHistory = array;
 	}
 
 	public virtual void CollectInputTouches()
 	{
-		int num = Input.touchCount;
+		int touchCount = Input.touchCount;
 		// Reallocated every frame so a stale touch never survives when touchCount falls to zero.
-		InputTouches = new Touch[num];
-		if (num == 0)
+		InputTouches = new Touch[touchCount];
+		if (touchCount == 0)
 			return;
-		int num2 = 0;
+		int index = 0;
         foreach (Touch thisTouch in Input.touches)
         {
-			InputTouches[num2] = ConvertTouchToTouch(thisTouch);
-			num2++;
+			InputTouches[index] = ConvertTouchToTouch(thisTouch);
+			index++;
 		}
 	}
 
@@ -168,38 +168,37 @@ public class opC_To2_Handler : MonoBehaviour
 	public virtual void CollectMouseTouches()
 	{
 		MouseTouches = new Touch[0];
-		int num = 0;
-		if (MouseHistory[0].MouseButton[num] || MouseHistory[0].MouseButtonDown[num] || MouseHistory[0].MouseButtonUp[num])
+		int button = 0;
+		if (MouseHistory[0].MouseButton[button] || MouseHistory[0].MouseButtonDown[button] || MouseHistory[0].MouseButtonUp[button])
 		{
 			MouseTouches = new Touch[1];
-			Touch touch = default(Touch);
-			MouseTouches[0] = touch;
+			MouseTouches[0] = default(Touch);
 			MouseTouches[0].altitudeAngle = (float)Math.PI/2;
 			MouseTouches[0].azimuthAngle = 0f;
 			MouseTouches[0].position = new Vector2(MouseHistory[0].mousePosition.x, MouseHistory[0].mousePosition.y);
-			Vector2 zero = Vector2.zero;
+			Vector2 delta = Vector2.zero;
 			float deltaTime = 0f;
 			// Needs two samples, so the first frame reports zero movement.
 			if (MouseHistory.Length > 1)
 			{
-				zero = new Vector2(MouseHistory[1].mousePosition.x, MouseHistory[1].mousePosition.y);
+				delta = new Vector2(MouseHistory[1].mousePosition.x, MouseHistory[1].mousePosition.y);
 				// Current minus previous position, the sign of a device touch's delta.
-				zero = MouseTouches[0].position - zero;
+				delta = MouseTouches[0].position - delta;
 				deltaTime = MouseHistory[0].UpdateTime - MouseHistory[1].UpdateTime;
 			}
-			MouseTouches[0].deltaPosition = zero;
+			MouseTouches[0].deltaPosition = delta;
 			MouseTouches[0].deltaTime = deltaTime;
 			// Offset keeps the mouse finger id away from device finger ids, which start low.
-			MouseTouches[0].fingerId = 10000 + num;
+			MouseTouches[0].fingerId = 10000 + button;
 			MouseTouches[0].maximumPossiblePressure = 1f;
 			TouchPhase phase = TouchPhase.Began;
 			// Down wins over Up when both occur in one frame; more than one pixel of movement
 			// counts as Moved.
-			if (MouseHistory[0].MouseButtonDown[num])
+			if (MouseHistory[0].MouseButtonDown[button])
 				phase = TouchPhase.Began;
-			else if (MouseHistory[0].MouseButtonUp[num])
+			else if (MouseHistory[0].MouseButtonUp[button])
 				phase = TouchPhase.Ended;
-			else if (!(Vector2.Distance(Vector3.zero, zero) <= 1f))
+			else if (!(Vector2.Distance(Vector3.zero, delta) <= 1f))
 				phase = TouchPhase.Moved;
 			else
 				phase = TouchPhase.Stationary;
@@ -208,13 +207,13 @@ public class opC_To2_Handler : MonoBehaviour
 			MouseTouches[0].radius = 10f;
 			MouseTouches[0].radiusVariance = 2f;
 			MouseTouches[0].rawPosition = new Vector2(MouseHistory[0].mousePosition.x, MouseHistory[0].mousePosition.y);
-			int num2 = 0;
+			int tapCount = 0;
 			// Counts presses across the whole history, so with 20 samples a tap count covers the
 			// last 20 frames, not a timed window.
 			for (int i = 0; i < MouseHistory.Length; i++)
-				if (MouseHistory[i].MouseButtonDown[num])
-					num2++;
-			MouseTouches[0].tapCount = num2;
+				if (MouseHistory[i].MouseButtonDown[button])
+					tapCount++;
+			MouseTouches[0].tapCount = tapCount;
 			MouseTouches[0].type = TouchType.Direct;
 		}
 	}
@@ -225,21 +224,21 @@ public class opC_To2_Handler : MonoBehaviour
 		if (InputTouches.Length > 0)
 			MouseTouches = new Touch[0];
 		Touches = new Touch[InputTouches.Length + MouseTouches.Length];
-		int num = 0;
+		int index = 0;
 		Touch touch = default(Touch);
         System.Collections.IEnumerator enumerator = InputTouches.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			touch = (Touch)enumerator.Current;
-			Touches[num] = touch;
-			num++;
+			Touches[index] = touch;
+			index++;
 		}
 		System.Collections.IEnumerator enumerator2 = MouseTouches.GetEnumerator();
 		while (enumerator2.MoveNext())
 		{
 			touch = (Touch)enumerator2.Current;
-			Touches[num] = touch;
-			num++;
+			Touches[index] = touch;
+			index++;
 		}
 	}
 
