@@ -52,19 +52,16 @@ using UnityEngine;
 			
 			public virtual float solveBX () 
 			{
-				float b;
-			
 				float distance = DistanceFromCamera;
 
-				float fovY = CameraToUse.GetComponent<Camera>().fieldOfView;
+				float fovY = CameraToUse.fieldOfView;
 		
 				float theta = (fovY / 2) * Mathf.PI / 180;
 				float oppY = Mathf.Tan(theta) * distance;
 		
 				float fovX = ScreenWidth / ScreenHeight;
 		
-				b = oppY * fovX * 2;
-				return b;
+				return oppY * fovX * 2;
 			}
 
 			public virtual void ScaleToPointPerfect()
@@ -72,23 +69,20 @@ using UnityEngine;
 		
 				DistanceFromCamera = Vector3.Distance(GameObjectToScale.transform.position, CameraToUse.transform.position);
 				
-				float zeCorrectionRatio = ((float)TargetPointWidth / ScreenWidth);
+				float CorrectionRatio = (TargetPointWidth / ScreenWidth);
 				
-				Debug.Log(zeCorrectionRatio);
+				Debug.Log(CorrectionRatio);
 				
-				float TargetInWorldUnitWidth = solveBX() * zeCorrectionRatio;
+				float TargetInWorldUnitWidth = solveBX() * CorrectionRatio;
 				
-				float val = TargetInWorldUnitWidth;
 				Vector3 scale = GameObjectToScale.transform.localScale;
-				scale.x = val;
+				scale.x = TargetInWorldUnitWidth;
 				GameObjectToScale.transform.localScale = scale;
-				val = TargetInWorldUnitWidth;
 				scale = GameObjectToScale.transform.localScale;
-				scale.y = val;
+				scale.y = TargetInWorldUnitWidth;
 				GameObjectToScale.transform.localScale = scale;
-				val = TargetInWorldUnitWidth;
 				scale = GameObjectToScale.transform.localScale;
-				scale.z = val;
+				scale.z = TargetInWorldUnitWidth;
 				GameObjectToScale.transform.localScale = scale;
 			
 			}

@@ -34,9 +34,9 @@ using System.Linq;
 				var distanceBetweenCenterAndCorner = Vector3.Distance(new Vector3(1, 1, 0), new Vector3(0, 0, 0));
         		var widthHypotenuse = largerScreenDimension * distanceBetweenCenterAndCorner;
 
-				FillScreen TheFork  = this.GetComponent(typeof(FillScreen)) as FillScreen;
-				TheFork.TargetPointWidth = (int)widthHypotenuse;
-				TheFork.Init();
+				FillScreen TheFillScreen  = this.GetComponent(typeof(FillScreen)) as FillScreen;
+				TheFillScreen.TargetPointWidth = (int)widthHypotenuse;
+				TheFillScreen.Init();
 			
 			}
 

@@ -9,9 +9,9 @@ using System.Linq;
 
 				var largerScreenDimension = Mathf.Max(Screen.height,Screen.width);
 
-				FillScreen TheFork  = this.GetComponent(typeof(FillScreen)) as FillScreen;
-				TheFork.TargetPointWidth = (int)largerScreenDimension;
-				TheFork.Init();
+				FillScreen TheFillScreen  = this.GetComponent(typeof(FillScreen)) as FillScreen;
+				TheFillScreen.TargetPointWidth = (int)largerScreenDimension;
+				TheFillScreen.Init();
 			
 			}
 			

@@ -36,11 +36,11 @@ using UnityEngine;
 						return;
 				}
 				
-				GameObject TopGameObject = GameObject.Find(TopContainerName) as GameObject;	
+				GameObject TopGameObject = GameObject.Find(TopContainerName);	
 				RectTransform TopRectTransform = TopGameObject.GetComponent(typeof(RectTransform)) as RectTransform;
 				Rect TopRect = TopRectTransform.rect;
 				
-				GameObject BottomGameObject = GameObject.Find(BottomContainerName) as GameObject;	
+				GameObject BottomGameObject = GameObject.Find(BottomContainerName);	
 				RectTransform BottomRectTransform = BottomGameObject.GetComponent(typeof(RectTransform)) as RectTransform;
 				Rect BottomRect = BottomRectTransform.rect;
 

@@ -31,20 +31,20 @@ using UnityEngine;
 			public virtual void Execute () 
 			{
 		
-				GameObject TopGameObject = GameObject.Find(TopContainerName) as GameObject;	
+				GameObject TopGameObject = GameObject.Find(TopContainerName);	
 				RectTransform TopRectTransform = TopGameObject.GetComponent(typeof(RectTransform)) as RectTransform;
 				Rect TopRect = TopRectTransform.rect;
 						
-				GameObject BottomGameObject = GameObject.Find(BottomContainerName) as GameObject;	
+				GameObject BottomGameObject = GameObject.Find(BottomContainerName);	
 				RectTransform BottomRectTransform = BottomGameObject.GetComponent(typeof(RectTransform)) as RectTransform;
 				Rect BottomRect = BottomRectTransform.rect;
 		
-				FillScreen TheFork  = this.GetComponent(typeof(FillScreen)) as FillScreen;
+				FillScreen TheFillScreen  = this.GetComponent(typeof(FillScreen)) as FillScreen;
 		
-				TheFork.TargetPointWidth = (int)(Screen.height - TopRect.height - BottomRect.height);
+				TheFillScreen.TargetPointWidth = (int)(Screen.height - TopRect.height - BottomRect.height);
 		
-				TheFork.TargetPointWidth = (int)(TheFork.TargetPointWidth * 0.8f);
+				TheFillScreen.TargetPointWidth = (int)(TheFillScreen.TargetPointWidth * 0.8f);
 		
-				TheFork.Init();
+				TheFillScreen.Init();
 			}
 		}
