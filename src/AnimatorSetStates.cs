@@ -93,10 +93,8 @@ public class AnimatorSetStates : MonoBehaviour
 
 		// Without a state name, only parameters and speed change.
 		if (!string.IsNullOrEmpty(AnimatorValues[TheIndex].CrossfadeTo)){
-				// A layer of -1 cast to int lets the Animator find the layer that holds the state.
-				float fixedTime = -1;
-				var normalizedTime = 0.0f;
-				TheAnimator.CrossFade(AnimatorValues[TheIndex].CrossfadeTo,AnimatorValues[TheIndex].CrossfadeSpeed,(int)fixedTime,normalizedTime);
+				// Layer -1 lets the Animator find the layer that holds the state; it starts at time 0.
+				TheAnimator.CrossFade(AnimatorValues[TheIndex].CrossfadeTo,AnimatorValues[TheIndex].CrossfadeSpeed,-1,0.0f);
 		}
     }
 }

@@ -24,14 +24,13 @@ public class AtouchDragMe : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		var IsDragging = true;
 		// Does nothing until AtouchGestures reports that its script exists.
 		if (!AtouchGestures.ScriptExists){
 			return;
 		}
 		if (!Dragging){
 			TryToStartDragMe();
-		} else if (Dragging == IsDragging){
+		} else {
 			DragMe();
 			// The touch is looked up in AtouchArray by its finger id; a cancelled one ends the drag too.
 			var TheTouch = System.Array.Find(AtouchInput.AtouchArray, t => t.FingerId == FingerId);
@@ -85,8 +84,7 @@ public class AtouchDragMe : MonoBehaviour {
 	public void DragMe(){
 		var TheTouch = System.Array.Find(AtouchInput.AtouchArray, t => t.FingerId == FingerId);
 		var Pos = new Vector3(TheTouch.ThePosition.x,TheTouch.ThePosition.y,0);
-		var SPOZ = ScreenPositionOnZeroZ(Pos);
-		DraggableGameObject.transform.position = SPOZ + OffsetDistance;
+		DraggableGameObject.transform.position = ScreenPositionOnZeroZ(Pos) + OffsetDistance;
 	}
 	
 }

@@ -35,9 +35,6 @@ public class AtouchTapButton : MonoBehaviour {
 		}
 		
 		var i = 0;
-		var NewGameObject = default(GameObject);
-		
-		i = 0;
 		while (i < SendTriggerIdToGameObjects.Length ){
 			// Receivers without a TriggerIdFromSendMessage method are skipped without error.
 			SendTriggerIdToGameObjects[i].SendMessage("TriggerIdFromSendMessage",TriggerId, SendMessageOptions.DontRequireReceiver);
@@ -49,7 +46,7 @@ public class AtouchTapButton : MonoBehaviour {
 			i = 0;
 			while (i < InstantiateWhenTapped.Length ){
 				// Prefabs are spawned at the world origin with no rotation.
-				NewGameObject = Instantiate(InstantiateWhenTapped[i],Vector3.zero, Quaternion.identity);
+				Instantiate(InstantiateWhenTapped[i],Vector3.zero, Quaternion.identity);
 				i ++;
 			}
 		}
@@ -61,12 +58,10 @@ public class AtouchTapButton : MonoBehaviour {
 	
 	public virtual void OnDestroy(){
 		
-		var NewGameObject = default(GameObject);
-		
 		// Spawns only if the button was tapped at least once during its life.
 		if (InstantiateOnDestroy && WasTapped && InstantiateWhenTapped.Length > 0){
 			for (var i = 0; i < InstantiateWhenTapped.Length; i++){
-				NewGameObject = Instantiate(InstantiateWhenTapped[i], Vector3.zero, Quaternion.identity);	
+				Instantiate(InstantiateWhenTapped[i], Vector3.zero, Quaternion.identity);	
 			}
 		}
 	}

@@ -27,9 +27,8 @@ public class OverwriteTopButtonPrefabs : MonoBehaviour
         for (i = 0; i < TheUiHandler.UiRetinaImages.Length; i++)
         {
             var TheUiRetinaImage = TheUiHandler.UiRetinaImages[i];
-            var TheNaneOfTheImage = TheUiRetinaImage.TheName;
             // Matched by exact image name; images with other names keep their image sets.
-            switch (TheNaneOfTheImage)
+            switch (TheUiRetinaImage.TheName)
             {
                 case "LoadOneImageButton":
                     TheUiRetinaImage.RetinaImageCollection = TheTopButtons[Index].ButtonOne;

@@ -46,12 +46,11 @@ public class UiAnimateCanvasGroupAlpha : MonoBehaviour {
 
 	public void SetGameObjectToAnimate(GameObject NewGameObjectToAnimate) {
 		 GameObjectToAnimate = NewGameObjectToAnimate;
-		 return;
 	}
 
 	public void Start() {
 		if (!GameObjectToAnimate)	GameObjectToAnimate = this.gameObject;
-		AnimationClock = StartAnimationOnStart ? 0 : AnimationClock; ;
+		AnimationClock = StartAnimationOnStart ? 0 : AnimationClock;
 		// When HideUntilAnimation is set or a trigger fires, a missing CanvasGroup fails here.
 		CanvasGroupComponent = GameObjectToAnimate.GetComponent(typeof(CanvasGroup)) as CanvasGroup;
 		// B is kept unchanged so each restart recomputes it instead of adding A to B again.

@@ -65,15 +65,12 @@ public class UiAnimatePosition : MonoBehaviour {
 		RectTransformOfSelf.anchorMin = new Vector2(0.5f, 0.5f);
 		RectTransformOfSelf.anchorMax = new Vector2(0.5f, 0.5f);
 		RectTransformOfSelf.sizeDelta = new Vector2(RectTransformRect.width, RectTransformRect.height);
-		Vector2 MyPosition;
-		MyPosition = RectTransformOfSelf.anchoredPosition;
 	}
 
 	public void SetGameObjectToAnimate(GameObject NewGameObjectToAnimate) {
 		 GameObjectToAnimate = NewGameObjectToAnimate;
 		 // The RectTransform is cached here because Start fills the cache only once.
 		 GameObjectToAnimateRectTransformComponent = GameObjectToAnimate.GetComponent(typeof(RectTransform)) as RectTransform;
-		 return;
 	}
 
 	public void Start() {
@@ -90,7 +87,7 @@ public class UiAnimatePosition : MonoBehaviour {
 				MyAnchorAtCenterMiddle();
 			}
 		}
-		AnimationClock = StartAnimationOnStart ? 0 : AnimationClock; ;
+		AnimationClock = StartAnimationOnStart ? 0 : AnimationClock;
 		GameObjectToAnimateRectTransformComponent = GameObjectToAnimate.GetComponent(typeof(RectTransform)) as RectTransform;
 		// B is kept unchanged so each restart recomputes it instead of adding the offsets again.
 		OriginalPositionB = PositionB;

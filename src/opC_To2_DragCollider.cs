@@ -96,7 +96,7 @@ public class opC_To2_DragCollider : MonoBehaviour {
 		
 		var TheTouch = new Touch { phase = TouchPhase.Canceled };
 		var TheTouches = opC_To2_Global.opC_To2_HandlerScript.Touches;
-		var RitTouch = TheTouch;
+		var FoundTouch = TheTouch;
 		for (var i = 0; i < TheTouches.Length; i++){
 			// Only the first five touches are searched; a later one yields the Canceled Touch.
 			if (i > 4){
@@ -105,12 +105,12 @@ public class opC_To2_DragCollider : MonoBehaviour {
 			}
 			Log("FindTouchByFingerId loop");
 			if (TheTouches[i].fingerId == FindFingerId){
-				RitTouch = TheTouches[i];
+				FoundTouch = TheTouches[i];
 				break;
 			}
 		}
-		Log(RitTouch);	
-		return RitTouch;
+		Log(FoundTouch);	
+		return FoundTouch;
 	}
 	
 	public virtual void Update (){
@@ -153,8 +153,7 @@ public class opC_To2_DragCollider : MonoBehaviour {
 	public virtual void DragMe(){
 		var TheTouch = FindTouchByFingerId(FingerId);
 		var Pos = new Vector3(TheTouch.position.x,TheTouch.position.y,0);
-		var SPOZ = ScreenPositionOnZeroZ(Pos);
-		DraggableGameObject.transform.position = SPOZ + OffsetDistance;
+		DraggableGameObject.transform.position = ScreenPositionOnZeroZ(Pos) + OffsetDistance;
 	}
 	
 }

@@ -244,8 +244,7 @@ public class opC_To2_TapCollider : MonoBehaviour {
 	}
 	public virtual void DragMe(){
 		var Pos = new Vector3(TappingTouch.position.x,TappingTouch.position.y,0);
-		var SPOZ = ScreenPositionOnZeroZ(Pos);
-		TapableGameObject.transform.position = SPOZ + OffsetDistance;
+		TapableGameObject.transform.position = ScreenPositionOnZeroZ(Pos) + OffsetDistance;
 	}
 	
 }
