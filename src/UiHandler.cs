@@ -242,7 +242,7 @@ public class UiHandler : MonoBehaviour {
 
 
         float RowHeight = 0;
-        float ColumnWidth2 = 0;
+        float ElementWidth = 0;
         // The preferred text size is measured with the label's current rect size. The button is
         // then sized to the text plus paddings.
         TextGenerationSettings generationSettings = theChildText.GetGenerationSettings(theChildText.rectTransform.rect.size);
@@ -250,7 +250,7 @@ public class UiHandler : MonoBehaviour {
         float MinWidth = generator.GetPreferredWidth(TheText,generationSettings) ;
         float MinHeight = generator.GetPreferredHeight(TheText,generationSettings) ;
         RowHeight = MinHeight;
-        ColumnWidth2 = MinWidth;
+        ElementWidth = MinWidth;
 
 
 
@@ -275,7 +275,7 @@ public class UiHandler : MonoBehaviour {
 
 
         RowHeight += ThePaddings.Top + ThePaddings.Bottom  ;
-        ColumnWidth2 += ThePaddings.Left + ThePaddings.Right  ;
+        ElementWidth += ThePaddings.Left + ThePaddings.Right  ;
 
 
         UnityScript.Lang.Array TheLastInlineElements = AddedInlineElements[AddedInlineElements.length-1] as UnityScript.Lang.Array ;
@@ -298,11 +298,11 @@ public class UiHandler : MonoBehaviour {
 
 
 
-        TheButtonPosition.x += ((ColumnWidth2 * 0.5f) + TheMargins.Left);
+        TheButtonPosition.x += ((ElementWidth * 0.5f) + TheMargins.Left);
 
         RectTransform ButtonRectTransform = TheInstance.GetComponent("RectTransform") as RectTransform;
         ButtonRectTransform.anchoredPosition = TheButtonPosition;
-        ButtonRectTransform.sizeDelta = new Vector2(ColumnWidth2 , RowHeight ) ;
+        ButtonRectTransform.sizeDelta = new Vector2(ElementWidth , RowHeight ) ;
 
 
 
@@ -312,7 +312,7 @@ public class UiHandler : MonoBehaviour {
         InlineElement TheInlineElement = new InlineElement();
         // The recorded width includes both margins, so the next item starts after this item's
         // right margin.
-        TheInlineElement.TheWidth = ColumnWidth2 + TheMargins.Left + TheMargins.Right ;
+        TheInlineElement.TheWidth = ElementWidth + TheMargins.Left + TheMargins.Right ;
         TheInlineElement.TheRectTransformComponent = ButtonRectTransform;
         // The uncentred position is stored. CenterInline always recomputes from it, so repeated
         // centring does not accumulate shifts.
@@ -359,7 +359,7 @@ public class UiHandler : MonoBehaviour {
         // The natural size comes from the image rect times its local scale, before paddings are
         // added.
         float RowHeight = TheRect.height * TheRetinaTransform.localScale.y;
-        float ColumnWidth2 = TheRect.width * TheRetinaTransform.localScale.x;
+        float ElementWidth = TheRect.width * TheRetinaTransform.localScale.x;
 
         TLBR TheMargins = new TLBR();
         TLBR ThePaddings = new TLBR();
@@ -382,7 +382,7 @@ public class UiHandler : MonoBehaviour {
 
 
         RowHeight += ThePaddings.Top + ThePaddings.Bottom  ;
-        ColumnWidth2 += ThePaddings.Left + ThePaddings.Right  ;
+        ElementWidth += ThePaddings.Left + ThePaddings.Right  ;
 
 
         UnityScript.Lang.Array TheLastInlineElements = AddedInlineElements[AddedInlineElements.length-1] as UnityScript.Lang.Array ;
@@ -400,17 +400,17 @@ public class UiHandler : MonoBehaviour {
 
 
 
-        TheImagePosition.x += ((ColumnWidth2 * 0.5f) + TheMargins.Left);
+        TheImagePosition.x += ((ElementWidth * 0.5f) + TheMargins.Left);
 
         RectTransform TheImageRectTransform = TheInstance.GetComponent("RectTransform") as RectTransform;
         TheImageRectTransform.anchoredPosition = TheImagePosition;
-        TheImageRectTransform.sizeDelta = new Vector2(ColumnWidth2 , RowHeight ) ;
+        TheImageRectTransform.sizeDelta = new Vector2(ElementWidth , RowHeight ) ;
 
 
 
         DomHeight += RowHeight + TheMargins.Top + TheMargins.Bottom ;
         InlineElement TheInlineElement = new InlineElement();
-        TheInlineElement.TheWidth = ColumnWidth2 + TheMargins.Left + TheMargins.Right ;
+        TheInlineElement.TheWidth = ElementWidth + TheMargins.Left + TheMargins.Right ;
         TheInlineElement.TheRectTransformComponent = TheImageRectTransform;
         TheInlineElement.ThePosition = TheImagePosition;
         TheLastInlineElements.push(TheInlineElement);
@@ -657,7 +657,7 @@ public class UiHandler : MonoBehaviour {
         // The height comes from the label's layout preferred height plus paddings. The preferred
         // width is computed but does not set the button's width.
         float RowHeight = LayoutUtility.GetPreferredHeight(theChildText.rectTransform);
-        float ColumnWidth2 = LayoutUtility.GetPreferredWidth(theChildText.rectTransform);
+        float ElementWidth = LayoutUtility.GetPreferredWidth(theChildText.rectTransform);
 
         TLBR TheMargins = new TLBR();
         TLBR ThePaddings = new TLBR();
@@ -680,7 +680,7 @@ public class UiHandler : MonoBehaviour {
 
 
         RowHeight += ThePaddings.Top + ThePaddings.Bottom  ;
-        ColumnWidth2 += ThePaddings.Left + ThePaddings.Right  ;
+        ElementWidth += ThePaddings.Left + ThePaddings.Right  ;
 
 
 
@@ -692,9 +692,9 @@ public class UiHandler : MonoBehaviour {
 
         RectTransform ButtonRectTransform = TheInstance.GetComponent("RectTransform") as RectTransform;
         ButtonRectTransform.anchoredPosition = TheButtonPosition;
-        float Dife = ColumnWidth - TheMargins.Left - TheMargins.Right ;
-        Log(Dife);
-        ButtonRectTransform.sizeDelta = new Vector2(Dife , RowHeight ) ;
+        float ButtonWidth = ColumnWidth - TheMargins.Left - TheMargins.Right ;
+        Log(ButtonWidth);
+        ButtonRectTransform.sizeDelta = new Vector2(ButtonWidth , RowHeight ) ;
 
 
 
@@ -731,7 +731,7 @@ public class UiHandler : MonoBehaviour {
         Rect TheRect = TheRetinaTransform.rect ;
 
         float RowHeight = TheRect.height * TheRetinaTransform.localScale.y;
-        float ColumnWidth2 = TheRect.width * TheRetinaTransform.localScale.x;
+        float ElementWidth = TheRect.width * TheRetinaTransform.localScale.x;
 
         TLBR TheMargins = new TLBR();
         TLBR ThePaddings = new TLBR();
@@ -750,7 +750,7 @@ public class UiHandler : MonoBehaviour {
         float TheColumnWidth = ColumnWidth - TheMargins.Left - TheMargins.Right   ;
         // Scaling by TheFactor keeps the aspect ratio. For example, a 600 column with a 300 by 200
         // image gives factor 2 and height 400. An image width of zero divides by zero.
-        float TheFactor = TheColumnWidth / ColumnWidth2  ;
+        float TheFactor = TheColumnWidth / ElementWidth  ;
         float TheRowHeight =  RowHeight * TheFactor  ;
 
 
@@ -977,8 +977,7 @@ public class UiHandler : MonoBehaviour {
                 TheColumnSpacings.Right = (ColumnWidth * (TheArray.length-1-i));
             }
 
-            string LowerCase = TheNodeElement.TheType;
-            switch ( LowerCase )
+            switch ( TheNodeElement.TheType )
             {
                 case "Box":
                 {
@@ -987,13 +986,13 @@ public class UiHandler : MonoBehaviour {
                     // wider than the limit.
                     if (ColumnWidth > TheNodeElement.TheMaxWidth && TheNodeElement.TheMaxWidth!=0)
                     {
-                        // Dife is negative here, so subtracting it widens both insets equally and
-                        // centres the box. For example, ColumnWidth 1000 and max 600 give Dife
-                        // -200, so each inset grows by 200 and the box is 600 wide. Each child
+                        // HalfDifference is negative here, so subtracting it widens both insets
+                        // equally and centres the box. For example, ColumnWidth 1000 and max 600
+                        // give -200, so each inset grows by 200 and the box is 600 wide. Each child
                         // starts from fresh insets, so the change holds for this box only.
-                        float Dife = (TheNodeElement.TheMaxWidth - ColumnWidth) *0.5f   ;
-                        TheColumnSpacings.Left -= Dife  ;
-                        TheColumnSpacings.Right -= Dife  ;
+                        float HalfDifference = (TheNodeElement.TheMaxWidth - ColumnWidth) *0.5f   ;
+                        TheColumnSpacings.Left -= HalfDifference  ;
+                        TheColumnSpacings.Right -= HalfDifference  ;
                         }
                     // BlockTop pushes onto three stacks and BlockBottom pops them. The nested call
                     // must sit between the two so that each box's children use that box's
@@ -1053,9 +1052,9 @@ public class UiHandler : MonoBehaviour {
             // of height 120 and 80 leave RowHeight 120.
             if (TheCurrentDisplayChildren==UiDisplayChildren.Columns || TheCurrentDisplayChildren==UiDisplayChildren.Inline)
             {
-                float DomHeightStart = DomHeight - RowHeightStart;
-                DomHeight -= DomHeightStart;
-                RowHeight = Mathf.Max(RowHeight,DomHeightStart);
+                float ChildHeight = DomHeight - RowHeightStart;
+                DomHeight -= ChildHeight;
+                RowHeight = Mathf.Max(RowHeight,ChildHeight);
             }
         }
         // The tallest child's height is added once, after the whole row is placed.
