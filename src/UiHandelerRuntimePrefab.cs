@@ -35,7 +35,7 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 
 		//which GameObjectVariable object and which GameObject have we found
 		GameObjectVariable ObjectVariable = null;
-		GameObject TobjectGameObject = null;
+		GameObject TheGameObject = null;
 
 
 		// Create a Runtime folder
@@ -86,13 +86,13 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 			// reads GameObjectVariable from the copies and not from the original templates.
 			for (i = 0; i < UiElements.Length; i++) {
 				// First instantiate the prefab
-				TobjectGameObject = (GameObject)GameObject.Instantiate(this.UiElements[i].ThePrefab);
+				TheGameObject = GameObject.Instantiate(this.UiElements[i].ThePrefab);
 				
 				// Make the object a child of the adapter
-				TobjectGameObject.transform.SetParent(Rootfolder.transform, false);
+				TheGameObject.transform.SetParent(Rootfolder.transform, false);
 				
 				// store back the instantiated Prefab into the ui Element list
-				this.UiElements[i].ThePrefab = TobjectGameObject;
+				this.UiElements[i].ThePrefab = TheGameObject;
 			}
 		}
 		
@@ -115,10 +115,10 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 					if (this.RuntimePrefabs) {
 						
 						//Get refance to the new runtime prefab
-						TobjectGameObject = UiElements[j].ThePrefab;
+						TheGameObject = UiElements[j].ThePrefab;
 						
 						//if the object has a gameObjectVariable, asign the new references to it
-						ObjectVariable = (GameObjectVariable)TobjectGameObject.GetComponent(typeof(GameObjectVariable));
+						ObjectVariable = (GameObjectVariable)TheGameObject.GetComponent(typeof(GameObjectVariable));
 						// The copy receives the prefab that the handler held before, and the
 						// handler slot is only overwritten after that.
 						if (ObjectVariable) {
@@ -148,22 +148,22 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 		}
 		
 		//create a len adding array
-		Preset[] timenew = new Preset[UiHandelersNumberOfUiElements + NewNotStoredPresets.length];
+		Preset[] NewUiElements = new Preset[UiHandelersNumberOfUiElements + NewNotStoredPresets.length];
 		
 		//first store the current
 		for (i = 0; i < UiHandelersNumberOfUiElements; i++) {
-			timenew[i] = Ui.UiElements[i];
+			NewUiElements[i] = Ui.UiElements[i];
 		}
 		
 		//second refrence to the new not stored
 		for (i = 0; i < NewNotStoredPresets.length; i++) {
 			// NewNotStoredPresets holds boxed ints, so they are unboxed before being used as an
 			// index.
-			timenew[UiHandelersNumberOfUiElements + i] = UiElements[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(NewNotStoredPresets[i])];
+			NewUiElements[UiHandelersNumberOfUiElements + i] = UiElements[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(NewNotStoredPresets[i])];
 		}
 		
 		//The new referance
-		Ui.UiElements = timenew;
+		Ui.UiElements = NewUiElements;
 		
 		
 		
@@ -180,13 +180,13 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 			// Same pass as for elements, this time for animations; the rules are identical.
 			for (i = 0; i < UiAnimations.Length; i++) {
 				//First instantiate the prefab
-				TobjectGameObject = (GameObject)GameObject.Instantiate(this.UiAnimations[i].ThePrefab);
+				TheGameObject = GameObject.Instantiate(this.UiAnimations[i].ThePrefab);
 				
 				// Make the object a child of the adapter
-				TobjectGameObject.transform.SetParent(Rootfolder.transform, false);
+				TheGameObject.transform.SetParent(Rootfolder.transform, false);
 				
 				// store back the instantiated Prefab into the ui Element list
-				this.UiAnimations[i].ThePrefab = TobjectGameObject;
+				this.UiAnimations[i].ThePrefab = TheGameObject;
 			}
 		}
 		
@@ -209,10 +209,10 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 					if (this.RuntimePrefabs) {
 						
 						//Get refance to the new runtime prefab
-						TobjectGameObject = UiAnimations[j].ThePrefab;
+						TheGameObject = UiAnimations[j].ThePrefab;
 						
 						//if the object has a gameObjectVariable, asign the new references to it
-						ObjectVariable = (GameObjectVariable)TobjectGameObject.GetComponent(typeof(GameObjectVariable));
+						ObjectVariable = (GameObjectVariable)TheGameObject.GetComponent(typeof(GameObjectVariable));
 						if (ObjectVariable) {
 							ObjectVariable.TheGameObject = Ui.UiAnimations[i].ThePrefab;
 						}
@@ -236,21 +236,21 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 		}
 		
 		//create a len adding array
-		Preset[] timenewAnimations = new Preset[UiHandelersNumberOfUiElements + NewNotStoredPresetsAnimations.length];
+		Preset[] NewAnimations = new Preset[UiHandelersNumberOfUiElements + NewNotStoredPresetsAnimations.length];
 		
 		//first store the current
 		for (k = 0; k < UiHandelersNumberOfUiElements; k++) {
-			timenewAnimations[k] = Ui.UiAnimations[k];
+			NewAnimations[k] = Ui.UiAnimations[k];
 		}
 		
 		//second refrence to the new not stored
 		for (k = 0; k < NewNotStoredPresetsAnimations.length; k++) {
-			timenewAnimations[UiHandelersNumberOfUiElements + k] =
+			NewAnimations[UiHandelersNumberOfUiElements + k] =
 				UiAnimations[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(NewNotStoredPresetsAnimations[k])];
 		}
 		
 		//The new referance
-		Ui.UiAnimations = timenewAnimations;
+		Ui.UiAnimations = NewAnimations;
 		
 		
 		
@@ -278,16 +278,16 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 				
 				for (p = 0; p < UiRetinaImages[l].RetinaImageCollection.Length; p++) {
 					//First instantiate the prefab
-					TobjectGameObject = (GameObject)GameObject.Instantiate(this.UiRetinaImages[l].RetinaImageCollection[p].ThePrefab);
+					TheGameObject = GameObject.Instantiate(this.UiRetinaImages[l].RetinaImageCollection[p].ThePrefab);
 					
 					// Make the object a child of the adapter
-					TobjectGameObject.transform.SetParent(Rootfolder.transform, false);
+					TheGameObject.transform.SetParent(Rootfolder.transform, false);
 					
 					//rename it
-					TobjectGameObject.name = TobjectGameObject.name + p;
+					TheGameObject.name = TheGameObject.name + p;
 					
 					// store back the instantiated Prefab into the ui Element list
-					this.UiRetinaImages[l].RetinaImageCollection[p].ThePrefab = TobjectGameObject;
+					this.UiRetinaImages[l].RetinaImageCollection[p].ThePrefab = TheGameObject;
 				}
 			}
 		}
@@ -330,10 +330,10 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 							}
 							
 							//Get refance to the new runtime prefab
-							TobjectGameObject = UiRetinaImages[p].RetinaImageCollection[q].ThePrefab;
+							TheGameObject = UiRetinaImages[p].RetinaImageCollection[q].ThePrefab;
 							
 							//if the object has a gameObjectVariable, asign the new references to it
-							ObjectVariable = (GameObjectVariable)TobjectGameObject.GetComponent(typeof(GameObjectVariable));
+							ObjectVariable = (GameObjectVariable)TheGameObject.GetComponent(typeof(GameObjectVariable));
 							// An empty old collection has no image to hand on.
 							if (ObjectVariable && Ui.UiRetinaImages[l].RetinaImageCollection.Length > 0) {
 								ObjectVariable.TheGameObject = Ui.UiRetinaImages[l].RetinaImageCollection[m1].ThePrefab;
@@ -360,21 +360,21 @@ public class UiHandelerRuntimePrefab : MonoBehaviour {
 		}
 		
 		//create a len adding array
-		RetinaImages[] timenewUiRetinaImages = new RetinaImages[UiHandelersNumberOfUiElements + NewNotStoredPresetsUiRetinaImages.length];
+		RetinaImages[] NewUiRetinaImages = new RetinaImages[UiHandelersNumberOfUiElements + NewNotStoredPresetsUiRetinaImages.length];
 		
 		//first store the current
 		for (l = 0; l < UiHandelersNumberOfUiElements; l++) {
-			timenewUiRetinaImages[l] = Ui.UiRetinaImages[l];
+			NewUiRetinaImages[l] = Ui.UiRetinaImages[l];
 		}
 		
 		//second refrence to the new not stored
 		for (l = 0; l < NewNotStoredPresetsUiRetinaImages.length; l++) {
-			timenewUiRetinaImages[UiHandelersNumberOfUiElements + l] =
+			NewUiRetinaImages[UiHandelersNumberOfUiElements + l] =
 				UiRetinaImages[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(NewNotStoredPresetsUiRetinaImages[l])];
 		}
 		
 		//The new referance
-		Ui.UiRetinaImages = timenewUiRetinaImages;
+		Ui.UiRetinaImages = NewUiRetinaImages;
 		
 		
 		
